@@ -1,0 +1,12 @@
+[System.Serializable]
+public class ObjectInvisible : UnityEngine.MonoBehaviour
+{
+    public virtual void Start()
+    {
+        ((UnityEngine.Component) this).renderer.enabled = _GameManager.showDummys;
+    }
+
+    public virtual void Main()
+    {
+    }
+}
