@@ -26,7 +26,7 @@ public class _DebugPrint : MonoBehaviour
 	/// Each label must be a direct child with the exact name shown; if one is absent, FindChild
 	/// returns null and the lookup throws here.
 	/// </summary>
-	public override void Awake()
+	public virtual void Awake()
 	{
 		v1 = transform.FindChild("_GUI_VAR1").guiText;
 		v2 = transform.FindChild("_GUI_VAR2").guiText;
@@ -104,7 +104,7 @@ public class _DebugPrint : MonoBehaviour
 		}
 	}
 
-	public override void Main()
+	public virtual void Main()
 	{
 	}
 }

@@ -29,7 +29,7 @@ public class _Estatistic : MonoBehaviour
 		updateInterval = 0.5f;
 	}
 
-	public override void Awake()
+	public virtual void Awake()
 	{
 		// Both labels are needed, otherwise the component stays off and never registers with the
 		// manager.
@@ -40,7 +40,7 @@ public class _Estatistic : MonoBehaviour
 		}
 	}
 
-	public override void Start()
+	public virtual void Start()
 	{
 		if (enable == 1)
 		{
@@ -49,7 +49,7 @@ public class _Estatistic : MonoBehaviour
 		}
 	}
 
-	public override void Update()
+	public virtual void Update()
 	{
 		if (enable == 1)
 		{
@@ -68,7 +68,7 @@ public class _Estatistic : MonoBehaviour
 		}
 	}
 
-	public override void FixedUpdate()
+	public virtual void FixedUpdate()
 	{
 		if (enable == 1)
 		{
@@ -77,7 +77,7 @@ public class _Estatistic : MonoBehaviour
 		}
 	}
 
-	public override void Main()
+	public virtual void Main()
 	{
 	}
 }
