@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Home menu screen. Touch input is read only on Android and iPhone; keys s and p (or the Joy1 O
+/// Home menu screen. Touch input is read only on Android and iPhone; keys s, c and p (or the Joy1 O
 /// button) work on every platform.
 /// </summary>
 public class _GUI_HOME : MonoBehaviour
@@ -37,6 +37,7 @@ public class _GUI_HOME : MonoBehaviour
 	
 	public virtual void Start () {
 		if(_GameManager.chartboostManager!=null) _GameManager.chartboostManager.showInterstitial();
+		if(_GameManager.AdBox!=null) _GameManager.AdBox.StartCoroutine(_GameManager.AdBox.Show());
 		StartCoroutine(_GameManager.fadeManager.FadeIn());
 		StartCoroutine(_GameManager.effectManager.playWindowShow());
 		if(_GameManager.musicManager!=null) _GameManager.musicManager.Play();
@@ -67,6 +68,7 @@ public class _GUI_HOME : MonoBehaviour
 			}
 		
 		if(Input.GetKeyDown("c")){
+			_GameManager.GUI_Window_CONFIG.SetActiveRecursively(true);
 		}
 		
 		if(Input.GetKeyDown("s")){StartCoroutine(toShop());}

@@ -406,7 +406,8 @@ namespace UnityEngine
 
         static readonly Regex richText = new Regex("</?(size|color|b|i)[^>]*>");
 
-        /// <summary>What a player sees: the scene, the GUI in hierarchy order, the road, opened URLs.</summary>
+        /// <summary>What a player sees: the scene, the GUI in hierarchy order (a GUITexture that draws
+        /// something by its texture's name), what OnGUI drew, the road, opened URLs.</summary>
         public static string Text()
         {
             var sb = new StringBuilder();
@@ -415,7 +416,8 @@ namespace UnityEngine
                 foreach (var c in g.components)
                 {
                     if (c is GUIText t && t.enabled && !string.IsNullOrEmpty(t.text)) sb.AppendLine(richText.Replace(t.text, ""));
-                    if (c is GUITexture x && x.enabled) sb.AppendLine($"[{g.name} {x.pixelInset.width:0}x{x.pixelInset.height:0}]");
+                    if (c is GUITexture x && x.enabled && x.texture != null && x.color.a > 0)
+                        sb.AppendLine($"[{x.texture.name} {x.pixelInset.width:0}x{x.pixelInset.height:0}]");
                 }
             foreach (var d in GUI.drawn) sb.AppendLine(d);
             Road(sb);
