@@ -56,20 +56,29 @@ public static class Prefabs
             Engine.AddAsset("Levels/" + level.Item1, () => Level(level.Item1, level.Item2));
     }
 
+    /// <summary>A car that a script drives: a solid box with a Rigidbody, its sound and animations, and a
+    /// "car" body with its two wheel sets and a "car" shell holding the named parts.</summary>
+    static GameObject Car(string name, string tag, string sound, char letter, string front, string back, params string[] parts)
+    {
+        var car = Obj(name, tag: tag);
+        car.AddComponent<Rigidbody>();
+        Box(car, 2, 1.5f, 4, false);
+        car.AddComponent<AudioSource>().clip = Clip(sound);
+        car.AddComponent<Animation>();
+        Show(car, letter);
+        var body = Obj("car", car.transform);
+        Obj(front, body.transform, 0, 0, 1.3f);
+        Obj(back, body.transform, 0, 0, -1.3f);
+        var shell = Obj("car", body.transform).transform;
+        foreach (var part in parts) Obj(part, shell);
+        return car;
+    }
+
     /// <summary>The player's car; CarHitSensors sit three levels under the root.</summary>
     static GameObject Player(string car)
     {
-        var player = Obj("PLAYER_" + car, tag: "Player");
-        player.AddComponent<Rigidbody>();
-        Box(player, 2, 1.5f, 4, false);
-        player.AddComponent<AudioSource>().clip = Clip("engine");
-        player.AddComponent<Animation>();
-        Show(player, 'P');
-        var body = Obj("car", player.transform);
-        Obj("wheels_F", body.transform, 0, 0, 1.3f);
-        Obj("wheels_B", body.transform, 0, 0, -1.3f);
-        var shell = Obj("car", body.transform).transform;
-        foreach (var part in new[] { "_nitro_L", "_nitro_R", "_brakeLight_L", "_brakeLight_R" }) Obj(part, shell);
+        var player = Car("PLAYER_" + car, "Player", "engine", 'P', "wheels_F", "wheels_B", "_nitro_L", "_nitro_R", "_brakeLight_L", "_brakeLight_R");
+        var shell = player.transform.FindChild("car/car");
         var spark = ((GameObject)Resources.Load("Particles/particle_hit_spark")).transform;
         foreach (var (sensor, z) in new[] { ("SensorFrente", 3.5f), ("SensorTras", -3.5f) })
         {
@@ -84,17 +93,7 @@ public static class Prefabs
 
     static GameObject Police()
     {
-        var police = Obj("POLICE_Interceptor", tag: "POLICE");
-        police.AddComponent<Rigidbody>();
-        Box(police, 2, 1.5f, 4, false);
-        police.AddComponent<AudioSource>().clip = Clip("siren");
-        police.AddComponent<Animation>();
-        Show(police, 'C');
-        var body = Obj("car", police.transform);
-        Obj("wheels_f", body.transform);
-        Obj("wheels_b", body.transform);
-        var shell = Obj("car", body.transform).transform;
-        foreach (var part in new[] { "_sirenLight_Blue", "_sirenLight_Red", "brake_light_L", "brake_light_R" }) Obj(part, shell);
+        var police = Car("POLICE_Interceptor", "POLICE", "siren", 'C', "wheels_f", "wheels_b", "_sirenLight_Blue", "_sirenLight_Red", "brake_light_L", "brake_light_R");
         police.AddComponent<CarPolice>();
         return police;
     }
