@@ -36,11 +36,18 @@ public class JobTests : System.IDisposable
     }
 
     [Fact]
-    public void Job02_home_shows_the_credits_scrolls_and_opens_settings_shop_and_car_shop()
+    public void Job02_home_shows_the_credits_and_the_ad_box_scrolls_and_opens_settings_shop_and_car_shop()
     {
-        Game.Start("_home");
-        Engine.Run(0.5f);
+        using (new TestServer(url => url.EndsWith("adbox.txt") ? "http://www.gamestudio.example/promo" : "JPEG"))
+        {
+            Game.Start("_home");
+            Engine.Run(0.5f);
+        }
         Assert.Contains("Busted v1.0.4\nCreated by Jane Doe\nSample Studio", Game.Screen);
+        Assert.Contains("[close 60x60]\n[http://www.gamestudio.example/busted/adbox.jpg 600x400]", Game.Screen);
+        Game.Press("o");
+        Assert.Contains("opened http://www.gamestudio.example/promo", Game.Screen);
+        Assert.DoesNotContain("adbox.jpg", Game.Screen);
         float z = Camera.main.transform.position.z;
         Engine.Run(0.5f);
         Assert.True(Camera.main.transform.position.z > z);

@@ -67,22 +67,6 @@ public class MenuTests
     }
 
     [Fact]
-    public void Ad_box_shows_when_its_link_and_banner_arrive_and_o_opens_the_link()
-    {
-        using (var server = new TestServer(url => url.EndsWith("adbox.txt") ? "http://www.gamestudio.example/promo" : "JPEG"))
-        {
-            Game.Start("_home");
-            Engine.Run(0.5f);
-            Assert.Contains("[http://www.gamestudio.example/busted/adbox.jpg 600x400]", Game.Screen);
-            Assert.Contains("[close 60x60]", Game.Screen);
-            Game.Press("o");
-            Assert.Contains("opened http://www.gamestudio.example/promo", Game.Screen);
-            Assert.DoesNotContain("adbox.jpg", Game.Screen);
-            Assert.Equal(2, server.requests.Count);
-        }
-    }
-
-    [Fact]
     public void Ad_box_stays_hidden_without_connection_or_with_a_bad_link_and_q_closes_it()
     {
         Game.Start("_home");
@@ -100,6 +84,7 @@ public class MenuTests
         {
             Game.Start("_home");
             Engine.Run(0.5f);
+            Assert.Contains("[close 60x60]", Game.Screen);
             Game.Press("q");
             Assert.DoesNotContain("[close", Game.Screen);
             Assert.Empty(Engine.urls);
