@@ -2,17 +2,21 @@
 // _start and runs the loop paced to the clock; keys typed at the terminal go to the engine's Input
 // (a key stays held while the terminal repeats it) and the text screen is redrawn a few times a
 // second. Esc or the end of input quits through Application.Quit, so OnApplicationQuit saves.
+// Resumed after Ctrl+Z (SIGCONT), the loop sends OnApplicationPause, as a phone does on coming back.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using UnityEngine;
 
 public static class Program
 {
     static readonly BlockingCollection<string> keys = new BlockingCollection<string>();
+    static int resumed;
+    static PosixSignalRegistration onResume;
 
     public static void Main(string[] args)
     {
@@ -20,6 +24,7 @@ public static class Program
         Engine.paced = true;
         Engine.log = new StreamWriter("play.log") { AutoFlush = true };
         new Thread(ReadKeys) { IsBackground = true }.Start();
+        if (!OperatingSystem.IsWindows()) onResume = PosixSignalRegistration.Create(PosixSignal.SIGCONT, _ => resumed = 1);
         Engine.Load("_start");
 
         var clock = Stopwatch.StartNew();
@@ -35,6 +40,7 @@ public static class Program
                 if (!held.ContainsKey(key)) Engine.Hold(key);
                 held[key] = now;
             }
+            if (Interlocked.Exchange(ref resumed, 0) == 1) { Engine.Pause(); screen = null; }
             // A key is let go when the terminal stops repeating it.
             foreach (var key in new List<string>(held.Keys))
                 if (now - held[key] > 0.6) { Engine.Release(key); held.Remove(key); }

@@ -264,7 +264,7 @@ public static class Scenes
         Obj("generate_PLAYER", null, 2, 0.1f, 0).AddComponent<generate_PLAYER>();
     }
 
-    /// <summary>A trigger that runs along with the player, z ahead (or behind).</summary>
+    /// <summary>A trigger that runs along with the player, z ahead (or behind); a dummy, hidden unless showDummys.</summary>
     static void Follower(string tag, float z, float depth)
     {
         var g = Obj(tag, null, 0, 0, z, tag);
@@ -273,6 +273,8 @@ public static class Scenes
         var follow = g.AddComponent<FollowPlayer>();
         follow.z_add = z;
         follow.block_x = true;
+        g.AddComponent<Renderer>();
+        g.AddComponent<ObjectInvisible>();
     }
 
     static void MainPanel()

@@ -342,10 +342,18 @@ namespace UnityEngine
         internal static void Quit()
         {
             if (quit) return;
-            foreach (var mb in SceneObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Live).ToList())
-                Send(mb, "OnApplicationQuit");
+            SendAll("OnApplicationQuit");
             PlayerPrefs.Save();
             quit = true;
+        }
+
+        /// <summary>The app left the screen and came back (a phone's switch away): OnApplicationPause to every script.</summary>
+        public static void Pause() => SendAll("OnApplicationPause", true);
+
+        static void SendAll(string message, object arg = null)
+        {
+            foreach (var mb in SceneObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Live).ToList())
+                Send(mb, message, arg);
         }
 
         // ---------------------------------------------------------------- physics events

@@ -114,6 +114,27 @@ public class DrivingTests
     }
 
     [Fact]
+    public void Leaving_the_app_pauses_a_drive_until_r_and_changes_nothing_on_the_home()
+    {
+        Game.Start("_home");
+        Engine.Pause();
+        Engine.Run(1);
+        Assert.Contains("[shop 180x80]\n[play 180x80]", Game.Screen);
+        Assert.DoesNotContain("PAUSED", Game.Screen);
+        Assert.Equal(1, Time.timeScale);
+
+        Game.Drive();
+        Engine.Pause();
+        Engine.Frame();
+        Assert.Equal(0, Time.timeScale);
+        Assert.Contains("Achievements: 0/22", Game.Screen);
+        Assert.Contains("PAUSED", Game.Screen);
+        Game.Press("r", 3.5f);
+        Assert.Equal(1, Time.timeScale);
+        Assert.DoesNotContain("PAUSED", Game.Screen);
+    }
+
+    [Fact]
     public void Fuel_drains_0_15_a_second_and_0_2_with_nitro_and_an_empty_tank_ends_the_nitro()
     {
         Game.Drive(() => _GameManager.NITRO_TIMES = 1);
