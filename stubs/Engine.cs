@@ -297,8 +297,7 @@ namespace UnityEngine
             deltaTime = dt * timeScale;
             gameTime += deltaTime;
             Input.Begin();
-            var live = SceneObjects().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Live).ToList();
+            var live = LiveScripts();
             foreach (var mb in live)
                 if (!mb.started && Live(mb)) { mb.started = true; Send(mb, "Start"); }
             fixedAcc += deltaTime;
@@ -352,9 +351,11 @@ namespace UnityEngine
 
         static void SendAll(string message, object arg = null)
         {
-            foreach (var mb in SceneObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Live).ToList())
-                Send(mb, message, arg);
+            foreach (var mb in LiveScripts()) Send(mb, message, arg);
         }
+
+        static List<MonoBehaviour> LiveScripts() => SceneObjects().Where(g => g.activeInHierarchy)
+            .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Live).ToList();
 
         // ---------------------------------------------------------------- physics events
 
