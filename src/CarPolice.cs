@@ -490,13 +490,13 @@ public class CarPolice : MonoBehaviour {
 			
 			// faz a busca
 			for(var i=0; i < GameObject.FindGameObjectsWithTag("POLICE").Length; i++) {
-				// A police car 3 to 5 units to the left blocks the turn, except for a roll of
-				// 40..60, about 21 in 99.
+				// A police car 3 to 5 units to the left, within 5 along the road, blocks the turn,
+				// except for a roll of 40..60, about 21 in 99.
 				if(GameObject.FindGameObjectsWithTag("POLICE")[i].transform.position.x < this.transform.position.x -3 &&
 				   GameObject.FindGameObjectsWithTag("POLICE")[i].transform.position.x > this.transform.position.x -5){			
 					
 					  
-					if((GameObject.FindGameObjectsWithTag("POLICE")[i].transform.position.z < this.transform.position.z +5)	||
+					if((GameObject.FindGameObjectsWithTag("POLICE")[i].transform.position.z < this.transform.position.z +5)	&&
 					 	(GameObject.FindGameObjectsWithTag("POLICE")[i].transform.position.z > this.transform.position.z -5)){
 							
 							int _aux = Random.Range(1, 100);
@@ -544,7 +544,7 @@ public class CarPolice : MonoBehaviour {
 				   GameObject.FindGameObjectsWithTag("POLICE")[i].transform.position.x < this.transform.position.x +5){			
 					
 					  
-					if((GameObject.FindGameObjectsWithTag("POLICE")[i].transform.position.z < this.transform.position.z +5)	||
+					if((GameObject.FindGameObjectsWithTag("POLICE")[i].transform.position.z < this.transform.position.z +5)	&&
 					 	(GameObject.FindGameObjectsWithTag("POLICE")[i].transform.position.z > this.transform.position.z -5)){
 							
 							int _aux = Random.Range(1, 100);

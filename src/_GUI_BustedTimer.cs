@@ -64,14 +64,14 @@ public class _GUI_BustedTimer : UnityEngine.MonoBehaviour
         // The step drains the full width in 3.5 seconds; for a 140 pixel bar that is 40 pixels per
         // second.
         this._step = (float) this.bar.pixelInset.width / 3.5f;
-        while ((double) _GameManager.BRAKING_TIME > 0.0)
+        while ((double) _GameManager.BRAKING_TIME > 0.0 && this._visible)
         {
             float width = (float) this.bar.pixelInset.width - this._step * UnityEngine.Time.deltaTime;
             UnityEngine.Rect inset = this.bar.pixelInset;
             inset.width = width;
             this.bar.pixelInset = inset;
-            // The bar may also stop early when braking time reaches zero, leaving it partly
-            // drained.
+            // The bar may also stop early when braking time reaches zero or the bar slides out,
+            // leaving it partly drained.
             if ((double) this.bar.pixelInset.width <= 0.0)
             {
                 ((UnityEngine.Component) this).animation.Play("bustedTimer_out");

@@ -532,8 +532,7 @@ public class _GUI_carSHOP : MonoBehaviour
 		{
 			button_Buy.SetActiveRecursively(false);
 			yield return new WaitForSeconds(0.5f);
-			// On unlock this overwrites the CAR_MULTIPLIER set in checkSelectedCar with
-			// _multiplier. As a result CAR2 ends up at 1 and CAR3 at 2, 0.5 seconds later.
+			// On unlock this sets CAR_MULTIPLIER to the selected car's _multiplier.
 			_GameManager.CAR_MULTIPLIER = _multiplier;
 			GUI_button_Play.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 			_PLAY = true;
@@ -673,7 +672,7 @@ public class _GUI_carSHOP : MonoBehaviour
 				GUI_button_Play.color = new Color(0.5f, 0.5f, 0.5f, 0.1f);
 			}
 			_price = 16000;
-			_multiplier = 1;
+			_multiplier = 2;
 			StartCoroutine(checkAvailability(_GameManager.CAR2_AVAILABLE));
 		}
 		if(_GameManager.CAR_NAME == _GameManager.CAR3_NAME)
@@ -733,7 +732,7 @@ public class _GUI_carSHOP : MonoBehaviour
 				GUI_button_Play.color = new Color(0.5f, 0.5f, 0.5f, 0.1f);
 			}
 			_price = 25000;
-			_multiplier = 2;
+			_multiplier = 3;
 			StartCoroutine(checkAvailability(_GameManager.CAR3_AVAILABLE));
 		}
 		StartCoroutine(pointCamera());

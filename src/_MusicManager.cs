@@ -14,13 +14,13 @@ public class _MusicManager : UnityEngine.MonoBehaviour
     
     public virtual System.Collections.IEnumerator FadeOut()
     {
-        // Lerp approaches zero without reaching it, so the loop only ends once float precision
-        // rounds the volume down to 0.
-        while (!(audio.volume <= 0))
+        // Lerp approaches zero without reaching it, so the loop ends near zero and then silences.
+        while (!(audio.volume <= 0.01f))
         {
             audio.volume = UnityEngine.Mathf.Lerp(audio.volume, 0, 4 * UnityEngine.Time.deltaTime);
             yield return null;
         }
+        audio.volume = 0;
     }
     
     public virtual void Play()

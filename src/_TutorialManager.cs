@@ -12,7 +12,7 @@ public class _TutorialManager : UnityEngine.MonoBehaviour
     private UnityEngine.GameObject text_tutorial;
     private UnityEngine.GUIText text_getReady;
     private UnityEngine.GUIText msgbox;
-    private int tutorialStep;
+    private int tutorialStep = -1;
     public virtual void Awake()
     {
         // Every child below must exist under this object, or the chained lookup throws before any

@@ -58,10 +58,9 @@ public class generate_vehicle : MonoBehaviour
 				if(_GameManager.currentLevelDistance>1000 && _GameManager.currentLevelDistance<=5000 && _GameManager.VEHICLES_AVAILABLE<6 && randon<=50){Generate();}				
 				if(_GameManager.currentLevelDistance>5000 && _GameManager.currentLevelDistance<=10000 && _GameManager.VEHICLES_AVAILABLE<8 && randon<=60)	{Generate();}
 				if(_GameManager.currentLevelDistance>10000 && _GameManager.currentLevelDistance<=20000 && _GameManager.VEHICLES_AVAILABLE<10 && randon<=70)		{Generate();}
-				// Past 20000 both lines can fire: a roll of 1–80 calls Generate twice, and 81–90
-				// calls it once.
+				// Past 20000 a roll of 1–90 calls Generate once.
 				if(_GameManager.currentLevelDistance>20000 && _GameManager.VEHICLES_AVAILABLE<10 && randon<=80)	{Generate();}			
-				if(_GameManager.currentLevelDistance>20000 && _GameManager.VEHICLES_AVAILABLE<10 && randon<=90)	{Generate();}
+				else if(_GameManager.currentLevelDistance>20000 && _GameManager.VEHICLES_AVAILABLE<10 && randon<=90)	{Generate();}
 			}
 		}	
 	}

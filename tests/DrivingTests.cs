@@ -221,8 +221,9 @@ public class DrivingTests
         Assert.Equal(1500, _GameManager.currentLevelMoney);
     }
 
-    /// <summary>The most traffic alive at once while a section ahead of the player is passed.</summary>
-    static int MostTraffic(float distance)
+    /// <summary>The most traffic alive at once while four sections ahead of the player are passed;
+    /// everyFrame runs on each frame.</summary>
+    static int MostTraffic(float distance, Action everyFrame = null)
     {
         Game.Start("_game", () =>
         {
@@ -233,16 +234,22 @@ public class DrivingTests
         Engine.Run(1);
         Game.Press("up", 0.1f);
         Game.Player.position = new Vector3(2, 0.1f, distance + Game.Player.position.z);
-        Game.Place("Levels/A_248", 100, 0);
+        for (int k = 0; k < 4; k++) Game.Place("Levels/A_248", 100 + 248 * k, 0);
         int most = 0;
-        Game.Until(() => (most = Math.Max(most, _GameManager.VEHICLES_AVAILABLE)) < 0, 4);
+        Game.Until(() => { everyFrame?.Invoke(); return (most = Math.Max(most, _GameManager.VEHICLES_AVAILABLE)) < 0; }, 12);
         return most;
     }
 
     [Fact]
-    public void Traffic_grows_with_the_distance()
+    public void Traffic_grows_with_the_distance_and_a_marker_spawns_one_vehicle_not_two_stacked()
     {
         Assert.InRange(MostTraffic(0), 1, 4);
-        Assert.True(MostTraffic(30000) > 4);
+        Assert.True(MostTraffic(30000, () =>
+        {
+            var vehicles = GameObject.FindGameObjectsWithTag("Vehicle");
+            for (int i = 0; i < vehicles.Length; i++)
+                for (int j = i + 1; j < vehicles.Length; j++)
+                    Assert.NotEqual(vehicles[i].transform.position, vehicles[j].transform.position);
+        }) > 4);
     }
 }

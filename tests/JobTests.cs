@@ -76,11 +76,17 @@ public class JobTests : System.IDisposable
         Assert.Equal(1, _GameManager.CAR2_AVAILABLE);
         Assert.Contains("4000\n[coins", Game.Screen);
         Assert.DoesNotContain("[buy", Game.Screen);
+        Assert.Contains("multiplier x2", Game.Screen);
+        Assert.Equal(2, _GameManager.CAR_MULTIPLIER);
         Game.Press("c");
         Assert.Contains("[color_whiteRed 80x80]", Game.Screen);
         Game.Press("3");
         Game.Press("q");
         Assert.Equal("whiteRed", _GameManager.CAR2_COLOR);
+        Game.Press("left", 2);
+        Assert.Contains("X-FORCE CS", Game.Screen);
+        Assert.Contains("multiplier x3", Game.Screen);
+        Game.Press("right", 2);
         Game.Press("p", 2);
         Assert.Equal("_tutorial", Application.loadedLevelName);
     }

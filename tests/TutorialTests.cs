@@ -11,7 +11,10 @@ public class TutorialTests
         GameObject.FindGameObjectsWithTag("Generate")[0].SetActive(false);
         Engine.Run(1);
         Assert.Contains("TUTORIAL", Game.Screen);
-        Engine.Run(1.6f);
+        Game.Press("left", 0.4f);
+        Game.Press("right", 0.4f);
+        Assert.DoesNotContain("Swipe down to brake", Game.Screen);
+        Engine.Run(0.8f);
         Assert.DoesNotContain("TUTORIAL", Game.Screen);
         Engine.Hold("down");
         Engine.Run(0.5f);
