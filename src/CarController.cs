@@ -34,7 +34,7 @@ public class CarController : MonoBehaviour
 		_NITRO_R = transform.FindChild("car/car/_nitro_R").transform;
 		_BRAKELIGHT_L = transform.FindChild("car/car/_brakeLight_L").transform;
 		_BRAKELIGHT_R = transform.FindChild("car/car/_brakeLight_R").transform;
-		_shadow = (GameObject) Instantiate((GameObject) Resources.Load("Objects/shadowCar", typeof(GameObject)), new Vector3(0, 0.02f, 0), Quaternion.Euler(0, 0, 0));
+		_shadow = (GameObject) Instantiate(Resources.Load("Objects/shadowCar", typeof(GameObject)), new Vector3(0, 0.02f, 0), Quaternion.Euler(0, 0, 0));
 		animation["car_toLeft"].speed = 4;
 		animation["car_toRight"].speed = 4;
 		_GameManager.STARTING();
@@ -59,7 +59,6 @@ public class CarController : MonoBehaviour
 	
 	public virtual void  FixedUpdate()
 	{
-		bool acc = true;
 		_GameManager.currentLevelDistance = (int) transform.position.z;
 
 		// WHEELS SPEEDUP
@@ -169,7 +168,7 @@ public class CarController : MonoBehaviour
 							// then hide the flames at 1.31. The flames' active state is what the
 							// collision code reads as "nitro on", so invulnerability lasts until
 							// here.
-							if (_NITRO_L.gameObject.active == acc)
+							if (_NITRO_L.gameObject.active)
 							{
 								_GameManager.CAR_CURRENT_SPEED = Mathf.Lerp(_GameManager.CAR_CURRENT_SPEED, 1.3f, Time.deltaTime);
 								if (_GameManager.CAR_CURRENT_SPEED <= 1.31f)
@@ -257,8 +256,7 @@ public class CarController : MonoBehaviour
 			if (transform.position.y > 9)
 			{
 				// Caps the jump height by easing anything above 9 back toward 9.
-				float temp = Mathf.Lerp(transform.position.y, 9, 2 * Time.deltaTime);
-				transform.position = new Vector3(transform.position.x, temp, transform.position.z);
+				transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y, 9, 2 * Time.deltaTime), transform.position.z);
 			}
 
 			// Pitch is clamped to between 350 (-10) and 5 degrees. Euler x reads 0 to 360, so the
@@ -283,8 +281,7 @@ public class CarController : MonoBehaviour
 				}
 				else
 				{
-					float temp = transform.position.y - 3 * Time.deltaTime;
-					transform.position = new Vector3(transform.position.x, temp, transform.position.z);
+					transform.position = new Vector3(transform.position.x, transform.position.y - 3 * Time.deltaTime, transform.position.z);
 					transform.Rotate(0.30f, 0, 0);
 
 					// FALL SLOWLY
@@ -300,8 +297,7 @@ public class CarController : MonoBehaviour
 				}
 				else
 				{
-					float temp = transform.position.y - 2 * Time.deltaTime;
-					transform.position = new Vector3(transform.position.x, temp, transform.position.z);
+					transform.position = new Vector3(transform.position.x, transform.position.y - 2 * Time.deltaTime, transform.position.z);
 					transform.Rotate(0.30f, 0, 0);
 
 					// FALL SLOWLY
@@ -316,20 +312,16 @@ public class CarController : MonoBehaviour
 		// NOT UNDER THE GROUND
 		if (transform.position.y < -0.1)
 		{
-			float temp = 0.1f;
-			transform.position = new Vector3(transform.position.x, temp, transform.position.z);
-			int temp2 = 0;
-			transform.rotation = Quaternion.Euler(temp2, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
+			transform.position = new Vector3(transform.position.x, 0.1f, transform.position.z);
+			transform.rotation = Quaternion.Euler(0, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
 		}
 
 		// SHADOW CONTROL//
 		if (_shadow != null)
 		{
-			float temp = transform.position.x;
-			_shadow.transform.position = new Vector3(temp, _shadow.transform.position.y, _shadow.transform.position.z);
+			_shadow.transform.position = new Vector3(transform.position.x, _shadow.transform.position.y, _shadow.transform.position.z);
 
-			float temp2 = transform.position.z;
-			_shadow.transform.position = new Vector3(_shadow.transform.position.x, _shadow.transform.position.y, temp2);
+			_shadow.transform.position = new Vector3(_shadow.transform.position.x, _shadow.transform.position.y, transform.position.z);
 
 			// When the car is upside down (roll between 90 and 270) the shadow gets roll 0,
 			// otherwise 180. The shadow mesh is authored flipped.
@@ -450,7 +442,7 @@ public class CarController : MonoBehaviour
 					if (_GameManager.currentPlayerZone < 3)
 					{
 						// Unfreezing the rigidbody lets physics tumble the car for the crash.
-						GetComponent<Transform>().rigidbody.constraints = RigidbodyConstraints.None;
+						rigidbody.constraints = RigidbodyConstraints.None;
 						Crash();
 					}
 					else
@@ -463,7 +455,7 @@ public class CarController : MonoBehaviour
 						{
 							if (_GameManager.CAR_CURRENT_SPEED > 1)
 							{
-								GetComponent<Transform>().rigidbody.constraints = RigidbodyConstraints.None;
+								rigidbody.constraints = RigidbodyConstraints.None;
 								Crash();
 							}
 							else
@@ -474,7 +466,7 @@ public class CarController : MonoBehaviour
 								}
 								else
 								{
-									GetComponent<Transform>().rigidbody.constraints = RigidbodyConstraints.None;
+									rigidbody.constraints = RigidbodyConstraints.None;
 									Crash();
 								}
 							}
@@ -503,7 +495,7 @@ public class CarController : MonoBehaviour
 			// Police can only be rammed while nitro flames are visible.
 			if (!_NITRO_L.gameObject.active)
 			{
-				GetComponent<Transform>().rigidbody.constraints = RigidbodyConstraints.None;
+				rigidbody.constraints = RigidbodyConstraints.None;
 				Crash();
 			}
 			else
@@ -516,7 +508,7 @@ public class CarController : MonoBehaviour
 		if (HIT.gameObject.tag == "KillMe")
 		{
 			_GameManager.carCamera.shakeHit();
-			GetComponent<Transform>().rigidbody.constraints = RigidbodyConstraints.None;
+			rigidbody.constraints = RigidbodyConstraints.None;
 			Crash();
 		}
 		
@@ -528,10 +520,8 @@ public class CarController : MonoBehaviour
 			
 			// The light prop is lifted and pushed ahead 0.4 on y and z so the car doesn't keep
 			// pushing into it. Heavy props get 0.5.
-			float temp = HIT.transform.position.y + 0.4f;
-			HIT.transform.position = new Vector3(HIT.transform.position.x, temp, HIT.transform.position.z);
-			float temp2 = HIT.transform.position.z + 0.4f;
-			HIT.transform.position = new Vector3(HIT.transform.position.x, HIT.transform.position.y, temp2);
+			HIT.transform.position = new Vector3(HIT.transform.position.x, HIT.transform.position.y + 0.4f, HIT.transform.position.z);
+			HIT.transform.position = new Vector3(HIT.transform.position.x, HIT.transform.position.y, HIT.transform.position.z + 0.4f);
 			
 			_GameManager.effectManager.car_Hit();
 			if (RAMPING_TIME > 0)
@@ -545,10 +535,8 @@ public class CarController : MonoBehaviour
 			_GameManager.carCamera.shakeHitLight();
 			_GameManager.effectManager.car_Crash2();
 			
-			float temp = HIT.transform.position.y + 0.5f;
-			HIT.transform.position = new Vector3(HIT.transform.position.x, temp, HIT.transform.position.z);
-			float temp2 = HIT.transform.position.z + 0.5f;
-			HIT.transform.position = new Vector3(HIT.transform.position.x, HIT.transform.position.y, temp2);
+			HIT.transform.position = new Vector3(HIT.transform.position.x, HIT.transform.position.y + 0.5f, HIT.transform.position.z);
+			HIT.transform.position = new Vector3(HIT.transform.position.x, HIT.transform.position.y, HIT.transform.position.z + 0.5f);
 			
 			if (RAMPING_TIME > 0)
 				resetRamping();
@@ -568,13 +556,13 @@ public class CarController : MonoBehaviour
 				// Starting RAMPING_TIME above 0 is what switches FixedUpdate into flight mode.
 				RAMPING_TIME += Time.deltaTime;
 				// Only y movement and pitch stay free during the jump.
-				GetComponent<Transform>().rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
+				rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 			}
 			
 			if (HIT.gameObject.tag == "ramp_on")
 			{
 				_GameManager.ExtraPoints.show("RAMPANDO", "JUMPING", 50);
-				GetComponent<Transform>().rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
+				rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 			}
 
 			// Ignores ramp_out until 0.5 s of flight, so the exit trigger of the same ramp doesn't
@@ -587,7 +575,7 @@ public class CarController : MonoBehaviour
 					_GameManager.carCamera.shakeHitLight();
 					_GameManager.effectManager.car_Crash2();
 					
-					GameObject obj = (GameObject) Instantiate((GameObject) Resources.Load("Particles/particle_hit_spark", typeof(GameObject)), transform.position, Quaternion.Euler(10, 0, 0));
+					GameObject obj = (GameObject) Instantiate(Resources.Load("Particles/particle_hit_spark", typeof(GameObject)), transform.position, Quaternion.Euler(10, 0, 0));
 					obj.transform.parent = transform;
 					
 					yield return new WaitForSeconds(0.1f);
@@ -595,15 +583,11 @@ public class CarController : MonoBehaviour
 					// Rechecked after the wait because a crash may have happened in the meantime.
 					if (!_GameManager.CAR_CRASHED)
 					{
-						GetComponent<Transform>().rigidbody.constraints = RigidbodyConstraints.FreezeAll;
-						int temp = 0;
-						transform.rotation = Quaternion.Euler(temp, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
-						int temp2 = 0;
-						transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, temp2, transform.rotation.eulerAngles.z);
-						int temp3 = 0;
-						transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, temp3);
-						float temp4 = 0.1f;
-						transform.position = new Vector3(transform.position.x, temp4, transform.position.z);
+						rigidbody.constraints = RigidbodyConstraints.FreezeAll;
+						transform.rotation = Quaternion.Euler(0, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
+						transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, 0, transform.rotation.eulerAngles.z);
+						transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, 0);
+						transform.position = new Vector3(transform.position.x, 0.1f, transform.position.z);
 					}
 					// Destroys the ramp_out trigger itself, so this ramp can't land the car again.
 					Destroy(HIT.gameObject, 0);
@@ -710,15 +694,11 @@ public class CarController : MonoBehaviour
 	public virtual void  resetRamping()	//RAMPING RESET
 	{
 		RAMPING_TIME = 0;
-		GetComponent<Transform>().rigidbody.constraints = RigidbodyConstraints.FreezeAll;
-		int temp1 = 0;
-		transform.rotation = Quaternion.Euler(temp1, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
-		int temp2 = 0;
-		transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, temp2, transform.rotation.eulerAngles.z);
-		int temp3 = 0;
-		transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, temp3);
-		float temp4 = 0.1f;
-		transform.position = new Vector3(transform.position.x, temp4, transform.position.z);
+		rigidbody.constraints = RigidbodyConstraints.FreezeAll;
+		transform.rotation = Quaternion.Euler(0, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
+		transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, 0, transform.rotation.eulerAngles.z);
+		transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, 0);
+		transform.position = new Vector3(transform.position.x, 0.1f, transform.position.z);
 	}
 	
 	public virtual IEnumerator GameOver()	// GAME OVER
@@ -761,23 +741,23 @@ public class CarController : MonoBehaviour
 		// empty road.
 		StartCoroutine(_GameManager.fadeManager.Repair_ON());
 
-		GameObject[] cars; cars = GameObject.FindGameObjectsWithTag("Vehicle");
+		GameObject[] cars = GameObject.FindGameObjectsWithTag("Vehicle");
 		foreach (GameObject car in cars)
 			Destroy(car, 0);
 
-		GameObject[] ramps; ramps = GameObject.FindGameObjectsWithTag("Ramp");
+		GameObject[] ramps = GameObject.FindGameObjectsWithTag("Ramp");
 		foreach (GameObject ramp in ramps)
 			Destroy(ramp, 0);
 
-		GameObject[] barricades; barricades = GameObject.FindGameObjectsWithTag("Barricade");
+		GameObject[] barricades = GameObject.FindGameObjectsWithTag("Barricade");
 		foreach (GameObject barricade in barricades)
 			Destroy(barricade, 0);
 
-		GameObject[] police; police = GameObject.FindGameObjectsWithTag("POLICE");
+		GameObject[] police = GameObject.FindGameObjectsWithTag("POLICE");
 		foreach (GameObject pol in police)
 			Destroy(pol, 0);
 
-		GetComponent<Transform>().rigidbody.constraints = RigidbodyConstraints.FreezeAll;
+		rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 		
 		RAMPING_TIME = 0;
 		_GameManager.POWERUPS_USING = 0;
@@ -789,12 +769,9 @@ public class CarController : MonoBehaviour
 		if (_GameManager.GASOLINE < 4)
 			_GameManager.GASOLINE = 5;
 		
-		int temp1 = 0;
-		transform.rotation = Quaternion.Euler(temp1, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
-		int temp2 = 0;
-		transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, temp2, transform.rotation.eulerAngles.z);
-		int temp3 = 0;
-		transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, temp3);
+		transform.rotation = Quaternion.Euler(0, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
+		transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, 0, transform.rotation.eulerAngles.z);
+		transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, 0);
 		
 		yield return new WaitForSeconds(0.3f);
 		
@@ -803,10 +780,8 @@ public class CarController : MonoBehaviour
 
 		// Respawns in zone 3 (x = 2) at speed 0.6, after the 0.3 s fade.
 		_GameManager.currentPlayerZone = 3;
-		int temp4 = 2;
-		transform.position = new Vector3(temp4, transform.position.y, transform.position.z);
-		float temp5 = 0.1f;
-		transform.position = new Vector3(transform.position.x, temp5, transform.position.z);
+		transform.position = new Vector3(2, transform.position.y, transform.position.z);
+		transform.position = new Vector3(transform.position.x, 0.1f, transform.position.z);
 		_GameManager.CAR_CURRENT_SPEED = 0.60f;
 		
 		yield return new WaitForSeconds(0.50f);
@@ -827,12 +802,11 @@ public class CarController : MonoBehaviour
 	
 	public virtual void  Nitro(bool _now)
 	{
-		bool acc = true;
 		if (_GameManager.NITRO_TIMES > 0)
 		{
 			// Only fires when less than 1 s of nitro remains, unless forced. It does nothing in
 			// the air, yet a pickup still counts NITRO_TIMES up and back down only on the ground.
-			if (_GameManager.NITRO_TIME < 1 || _now == acc)
+			if (_GameManager.NITRO_TIME < 1 || _now)
 			{
 				if (RAMPING_TIME <= 0)
 				{
@@ -878,7 +852,7 @@ public class CarController : MonoBehaviour
 	//DEVELOPING //
 	public virtual void  generatePOLICE()
 	{
-		Instantiate((GameObject) Resources.Load("Player/POLICE_Interceptor", typeof(GameObject)), new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
+		Instantiate(Resources.Load("Player/POLICE_Interceptor", typeof(GameObject)), new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
 	}
 	
 	public virtual void  Crash()	// CRASH ANIM //
@@ -889,19 +863,15 @@ public class CarController : MonoBehaviour
 		{
 			if (_GameManager.currentPlayerZone < 3)
 			{
-				float temp1 = transform.position.z + 0.5f;
-				transform.position = new Vector3(transform.position.x, transform.position.y, temp1);
+				transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 0.5f);
 				// Edits the quaternion x component directly, not an Euler angle. Zones 0 to 2 get
 				// -0.2 and z +0.5, other zones +0.16 and +0.16.
-				float temp2 = transform.rotation.x - 0.2f;
-				transform.rotation = new Quaternion(temp2, transform.rotation.y, transform.rotation.z, transform.rotation.w);
+				transform.rotation = new Quaternion(transform.rotation.x - 0.2f, transform.rotation.y, transform.rotation.z, transform.rotation.w);
 			}
 			else
 			{
-				float temp1 = transform.position.z + 0.16f;
-				transform.position = new Vector3(transform.position.x, transform.position.y, temp1);
-				float temp2 = transform.rotation.x + 0.16f;
-				transform.rotation = new Quaternion(temp2, transform.rotation.y, transform.rotation.z, transform.rotation.w);
+				transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 0.16f);
+				transform.rotation = new Quaternion(transform.rotation.x + 0.16f, transform.rotation.y, transform.rotation.z, transform.rotation.w);
 			}
 			
 			if (_GameManager.NITRO_TIME > 0)
@@ -965,7 +935,6 @@ public class CarController : MonoBehaviour
 	
 	public virtual IEnumerator turnToLeft()
 	{
-		bool _GET_ACC = true;
 		// _turn_once makes sure only one of the zone branches below runs per call. Each branch
 		// changes currentPlayerZone, which would otherwise match the next test.
 		int _turn_once = 0;
@@ -986,7 +955,7 @@ public class CarController : MonoBehaviour
 				while (transform.position.x > -10)
 				{
 					// CRASHED -> STOP TURING
-					if (_GameManager.CAR_CRASHED == _GET_ACC)
+					if (_GameManager.CAR_CRASHED)
 					{
 						_turn_once = 1;
 						break;
@@ -1002,8 +971,7 @@ public class CarController : MonoBehaviour
 				// Reset sets zone 3.
 				if (!_GameManager.CAR_CRASHED)
 				{
-					int temp = -10;
-					transform.position = new Vector3(temp, transform.position.y, transform.position.z);
+					transform.position = new Vector3(-10, transform.position.y, transform.position.z);
 					_GameManager.currentPlayerZone = 0;
 					_turn_once = 1;
 				}
@@ -1019,7 +987,7 @@ public class CarController : MonoBehaviour
 			while (transform.position.x > -6)
 			{
 				// CRASHED -> STOP TURING
-				if (_GameManager.CAR_CRASHED == _GET_ACC)
+				if (_GameManager.CAR_CRASHED)
 				{
 					_turn_once = 1;
 					break;
@@ -1030,8 +998,7 @@ public class CarController : MonoBehaviour
 			}
 			if (!_GameManager.CAR_CRASHED)
 			{
-				int temp = -6;
-				transform.position = new Vector3(temp, transform.position.y, transform.position.z);
+				transform.position = new Vector3(-6, transform.position.y, transform.position.z);
 				_GameManager.currentPlayerZone = 1;
 				_turn_once = 1;
 			}
@@ -1046,7 +1013,7 @@ public class CarController : MonoBehaviour
 			while (transform.position.x > -2)
 			{
 				// CRASHED -> STOP TURING
-				if (_GameManager.CAR_CRASHED == _GET_ACC)
+				if (_GameManager.CAR_CRASHED)
 				{
 					_turn_once = 1;
 					break;
@@ -1057,8 +1024,7 @@ public class CarController : MonoBehaviour
 			}
 			if (!_GameManager.CAR_CRASHED)
 			{
-				int temp = -2;
-				transform.position = new Vector3(temp, transform.position.y, transform.position.z);
+				transform.position = new Vector3(-2, transform.position.y, transform.position.z);
 				_GameManager.currentPlayerZone = 2;
 				_turn_once = 1;
 			}
@@ -1074,7 +1040,7 @@ public class CarController : MonoBehaviour
 			while (transform.position.x > 2)
 			{
 				// CRASHED -> STOP TURING
-				if (_GameManager.CAR_CRASHED == _GET_ACC)
+				if (_GameManager.CAR_CRASHED)
 				{
 					_turn_once = 1;
 					break;
@@ -1088,8 +1054,7 @@ public class CarController : MonoBehaviour
 			}
 			if (!_GameManager.CAR_CRASHED)
 			{
-				int temp = 2;
-				transform.position = new Vector3(temp, transform.position.y, transform.position.z);
+				transform.position = new Vector3(2, transform.position.y, transform.position.z);
 				_GameManager.currentPlayerZone = 3;
 				_turn_once = 1;
 			}
@@ -1104,7 +1069,7 @@ public class CarController : MonoBehaviour
 			while (transform.position.x > 6)
 			{
 				// CRASHED -> STOP TURING
-				if (_GameManager.CAR_CRASHED == _GET_ACC)
+				if (_GameManager.CAR_CRASHED)
 				{
 					_turn_once = 1;
 					break;
@@ -1115,8 +1080,7 @@ public class CarController : MonoBehaviour
 			}
 			if (!_GameManager.CAR_CRASHED)
 			{
-				int temp = 6;
-				transform.position = new Vector3(temp, transform.position.y, transform.position.z);
+				transform.position = new Vector3(6, transform.position.y, transform.position.z);
 				_GameManager.currentPlayerZone = 4;
 				_turn_once = 1;
 			}
@@ -1130,7 +1094,6 @@ public class CarController : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator turnToRight()
 	{
-		bool _GET_ACC = true;
 		int _turn_once = 0;
 		
 		// 0 / 1
@@ -1142,7 +1105,7 @@ public class CarController : MonoBehaviour
 			while (transform.position.x < -6)
 			{
 				// CRASHED -> STOP TURING
-				if (_GameManager.CAR_CRASHED == _GET_ACC)
+				if (_GameManager.CAR_CRASHED)
 				{
 					_turn_once = 1;
 					break;
@@ -1153,8 +1116,7 @@ public class CarController : MonoBehaviour
 			}
 			if (!_GameManager.CAR_CRASHED)
 			{
-				int temp = -6;
-				transform.position = new Vector3(temp, transform.position.y, transform.position.z);
+				transform.position = new Vector3(-6, transform.position.y, transform.position.z);
 				_GameManager.currentPlayerZone = 1;
 				_turn_once = 1;
 			}
@@ -1169,7 +1131,7 @@ public class CarController : MonoBehaviour
 			while (transform.position.x < -2)
 			{
 				// CRASHED -> STOP TURING
-				if (_GameManager.CAR_CRASHED == _GET_ACC)
+				if (_GameManager.CAR_CRASHED)
 				{
 					_turn_once = 1;
 					break;
@@ -1180,8 +1142,7 @@ public class CarController : MonoBehaviour
 			}
 			if (!_GameManager.CAR_CRASHED)
 			{
-				int temp = -2;
-				transform.position = new Vector3(temp, transform.position.y, transform.position.z);
+				transform.position = new Vector3(-2, transform.position.y, transform.position.z);
 				_GameManager.currentPlayerZone = 2;
 				_turn_once = 1;
 			}
@@ -1196,7 +1157,7 @@ public class CarController : MonoBehaviour
 			while (transform.position.x < 2)
 			{
 				// CRASHED -> STOP TURING
-				if (_GameManager.CAR_CRASHED == _GET_ACC)
+				if (_GameManager.CAR_CRASHED)
 				{
 					_turn_once = 1;
 					break;
@@ -1207,8 +1168,7 @@ public class CarController : MonoBehaviour
 			}
 			if (!_GameManager.CAR_CRASHED)
 			{
-				int temp = 2;
-				transform.position = new Vector3(temp, transform.position.y, transform.position.z);
+				transform.position = new Vector3(2, transform.position.y, transform.position.z);
 				_GameManager.currentPlayerZone = 3;
 				_turn_once = 1;
 			}
@@ -1223,7 +1183,7 @@ public class CarController : MonoBehaviour
 			while (transform.position.x < 6)
 			{
 				// CRASHED -> STOP TURING
-				if (_GameManager.CAR_CRASHED == _GET_ACC)
+				if (_GameManager.CAR_CRASHED)
 				{
 					_turn_once = 1;
 					break;
@@ -1234,8 +1194,7 @@ public class CarController : MonoBehaviour
 			}
 			if (!_GameManager.CAR_CRASHED)
 			{
-				int temp = 6;
-				transform.position = new Vector3(temp, transform.position.y, transform.position.z);
+				transform.position = new Vector3(6, transform.position.y, transform.position.z);
 				_GameManager.currentPlayerZone = 4;
 				_turn_once = 1;
 			}
@@ -1253,7 +1212,7 @@ public class CarController : MonoBehaviour
 				while (transform.position.x < 10)
 				{
 					// CRASHED -> STOP TURING
-					if (_GameManager.CAR_CRASHED == _GET_ACC)
+					if (_GameManager.CAR_CRASHED)
 					{
 						_turn_once = 1;
 						break;
@@ -1264,8 +1223,7 @@ public class CarController : MonoBehaviour
 				}
 				if (!_GameManager.CAR_CRASHED)
 				{
-					int temp = 10;
-					transform.position = new Vector3(temp, transform.position.y, transform.position.z);
+					transform.position = new Vector3(10, transform.position.y, transform.position.z);
 					_GameManager.currentPlayerZone = 5;
 					_turn_once = 1;
 				}
