@@ -201,7 +201,6 @@ public class _GameManager : UnityEngine.MonoBehaviour
         // The shorter screen side drives the scale, so portrait and landscape on the same device
         // get the same value.
         int size;
-        size = default(int);
         if (UnityEngine.Screen.width < UnityEngine.Screen.height)
             size = UnityEngine.Screen.width;
         else
@@ -305,16 +304,16 @@ public class _GameManager : UnityEngine.MonoBehaviour
         if (ENABLE_CONTROL) {
             // Timers are only decremented while positive, so they end at or slightly below zero
             // and never keep falling.
-            if (!(X2_TIME <= 0))
+            if (X2_TIME > 0)
                 X2_TIME -= UnityEngine.Time.deltaTime;
-            if (!(NITRO_TIME <= 0))
+            if (NITRO_TIME > 0)
                 NITRO_TIME -= UnityEngine.Time.deltaTime;
-            if (!(MAGNET_TIME <= 0))
+            if (MAGNET_TIME > 0)
                 MAGNET_TIME -= UnityEngine.Time.deltaTime;
-            if (!(GASOLINE <= 0)) {
+            if (GASOLINE > 0) {
                 // Nitro burns fuel faster. At 0.15 per second a full 15-unit tank lasts 100
                 // seconds, and at 0.2 it lasts 75.
-                if (!(NITRO_TIME <= 0))
+                if (NITRO_TIME > 0)
                     GASOLINE -= 0.2f * UnityEngine.Time.deltaTime;
                 else
                     GASOLINE -= 0.15f * UnityEngine.Time.deltaTime;
@@ -328,14 +327,14 @@ public class _GameManager : UnityEngine.MonoBehaviour
     /// </summary>
     public static string translate(string language0, string language1)
     {
-        return ((language != 0) ? language1 : language0);
+        return language != 0 ? language1 : language0;
     }
     
     public static void addCash(int _cash)
     {
         // The X2 power-up doubles on top of both purchased multipliers. With _cash 10,
         // X5_MULTIPLIER 5 and CASH_DOUBLER 2, that adds 100 normally and 200 while X2 is active.
-        if (!(X2_TIME <= 0))
+        if (X2_TIME > 0)
             currentLevelMoney += _cash * X5_MULTIPLIER * CASH_DOUBLER * 2;
         else
             currentLevelMoney += _cash * X5_MULTIPLIER * CASH_DOUBLER;
@@ -365,40 +364,28 @@ public class _GameManager : UnityEngine.MonoBehaviour
                 // timeScale 0 halts time-driven motion. The player controller and traffic scripts
                 // are disabled as well, so nothing reading input or moving itself runs.
                 UnityEngine.Time.timeScale = 0;
-                (PLAYER.GetComponent(typeof(CarController)) as CarController).enabled = false;
+                PLAYER.GetComponent<CarController>().enabled = false;
                 PLAYER.audio.Stop();
-                var policeIndex = 0;
                 // Police sirens are muted by volume rather than stopped. Resume does not restore
                 // this volume.
-                var policeCars = UnityEngine.GameObject.FindGameObjectsWithTag("POLICE");
-                var policeCount = policeCars.Length;
-                while ((policeIndex < policeCount)) {
-                    if (policeCars[policeIndex].audio != null)
-                        policeCars[policeIndex].audio.volume = 0;
-                    policeIndex++;
+                foreach (var policeCar in UnityEngine.GameObject.FindGameObjectsWithTag("POLICE")) {
+                    if (policeCar.audio != null)
+                        policeCar.audio.volume = 0;
                 }
-                var vehicleIndex = 0;
                 // Tagged objects are looked up on every call, so vehicles spawned during the pause
                 // are included. Objects without vehicle_movement are skipped.
-                var vehicles = UnityEngine.GameObject.FindGameObjectsWithTag("Vehicle");
-                var vehicleCount = vehicles.Length;
-                while ((vehicleIndex < vehicleCount)) {
-                    if ((vehicles[vehicleIndex].GetComponent(typeof(vehicle_movement)) as vehicle_movement) != null)
-                        (vehicles[vehicleIndex].GetComponent(typeof(vehicle_movement)) as vehicle_movement).enabled = false;
-                    vehicleIndex++;
+                foreach (var vehicle in UnityEngine.GameObject.FindGameObjectsWithTag("Vehicle")) {
+                    if (vehicle.GetComponent<vehicle_movement>() != null)
+                        vehicle.GetComponent<vehicle_movement>().enabled = false;
                 }
             }
             else {
                 UnityEngine.Time.timeScale = 1;
-                (PLAYER.GetComponent(typeof(CarController)) as CarController).enabled = true;
+                PLAYER.GetComponent<CarController>().enabled = true;
                 PLAYER.audio.Play();
-                var vehicleIndex = 0;
-                var vehicles = UnityEngine.GameObject.FindGameObjectsWithTag("Vehicle");
-                var vehicleCount = vehicles.Length;
-                while ((vehicleIndex < vehicleCount)) {
-                    if ((vehicles[vehicleIndex].GetComponent(typeof(vehicle_movement)) as vehicle_movement) != null)
-                        (vehicles[vehicleIndex].GetComponent(typeof(vehicle_movement)) as vehicle_movement).enabled = true;
-                    vehicleIndex++;
+                foreach (var vehicle in UnityEngine.GameObject.FindGameObjectsWithTag("Vehicle")) {
+                    if (vehicle.GetComponent<vehicle_movement>() != null)
+                        vehicle.GetComponent<vehicle_movement>().enabled = true;
                 }
                 // The pause window is hidden last, after gameplay has been re-enabled.
                 if (GUI_Window_Paused != null)
@@ -417,7 +404,7 @@ public class _GameManager : UnityEngine.MonoBehaviour
         if (UnityEngine.PlayerPrefs.HasKey("language"))
             language = UnityEngine.PlayerPrefs.GetInt("language");
         if (UnityEngine.PlayerPrefs.HasKey("TUTORIAL"))
-            TUTORIAL = ((UnityEngine.PlayerPrefs.GetInt("TUTORIAL") != 1) ? false : true);
+            TUTORIAL = UnityEngine.PlayerPrefs.GetInt("TUTORIAL") == 1;
         if (UnityEngine.PlayerPrefs.HasKey("SCORE_MULTIPLIER"))
             SCORE_MULTIPLIER = UnityEngine.PlayerPrefs.GetInt("SCORE_MULTIPLIER");
         if (UnityEngine.PlayerPrefs.HasKey("MOSTWANTED"))
@@ -465,13 +452,13 @@ public class _GameManager : UnityEngine.MonoBehaviour
         if (UnityEngine.PlayerPrefs.HasKey("CAR3_AVAILABLE"))
             CAR3_AVAILABLE = UnityEngine.PlayerPrefs.GetInt("CAR3_AVAILABLE");
         if (UnityEngine.PlayerPrefs.HasKey("GIFT_PriviNorSite"))
-            GIFT_PriviNorSite = ((UnityEngine.PlayerPrefs.GetInt("GIFT_PriviNorSite") != 1) ? false : true);
+            GIFT_PriviNorSite = UnityEngine.PlayerPrefs.GetInt("GIFT_PriviNorSite") == 1;
         if (UnityEngine.PlayerPrefs.HasKey("GIFT_FacebookLike"))
-            GIFT_FacebookLike = ((UnityEngine.PlayerPrefs.GetInt("GIFT_FacebookLike") != 1) ? false : true);
+            GIFT_FacebookLike = UnityEngine.PlayerPrefs.GetInt("GIFT_FacebookLike") == 1;
         if (UnityEngine.PlayerPrefs.HasKey("GIFT_TwitterFollow"))
-            GIFT_TwitterFollow = ((UnityEngine.PlayerPrefs.GetInt("GIFT_TwitterFollow") != 1) ? false : true);
+            GIFT_TwitterFollow = UnityEngine.PlayerPrefs.GetInt("GIFT_TwitterFollow") == 1;
         if (UnityEngine.PlayerPrefs.HasKey("GIFT_YoutubeSubscribe"))
-            GIFT_YoutubeSubscribe = ((UnityEngine.PlayerPrefs.GetInt("GIFT_YoutubeSubscribe") != 1) ? false : true);
+            GIFT_YoutubeSubscribe = UnityEngine.PlayerPrefs.GetInt("GIFT_YoutubeSubscribe") == 1;
         // GAMECENTER is dereferenced without a check, so it must be assigned before the first
         // load.
         GAMECENTER.loadAchievements();
@@ -485,15 +472,15 @@ public class _GameManager : UnityEngine.MonoBehaviour
         UnityEngine.PlayerPrefs.SetInt("language", language);
         UnityEngine.PlayerPrefs.SetInt("SCORE_MULTIPLIER", SCORE_MULTIPLIER);
         UnityEngine.PlayerPrefs.SetInt("MOSTWANTED", MOSTWANTED);
-        UnityEngine.PlayerPrefs.SetInt("TUTORIAL", ((!TUTORIAL) ? 0 : 1));
+        UnityEngine.PlayerPrefs.SetInt("TUTORIAL", TUTORIAL ? 1 : 0);
         UnityEngine.PlayerPrefs.SetInt("gameHighDistance", gameHighDistance);
         UnityEngine.PlayerPrefs.SetInt("gameHighMoney", gameHighMoney);
         UnityEngine.PlayerPrefs.SetInt("gameHighScore", gameHighScore);
         UnityEngine.PlayerPrefs.SetInt("gameMONEY", gameMONEY);
-        UnityEngine.PlayerPrefs.SetInt("X2_TIME_MAX", ((int)X2_TIME_MAX));
-        UnityEngine.PlayerPrefs.SetInt("NITRO_TIME_MAX", ((int)NITRO_TIME_MAX));
-        UnityEngine.PlayerPrefs.SetInt("MAGNET_TIME_MAX", ((int)MAGNET_TIME_MAX));
-        UnityEngine.PlayerPrefs.SetInt("GASOLINE_MAX", ((int)GASOLINE_MAX));
+        UnityEngine.PlayerPrefs.SetInt("X2_TIME_MAX", (int)X2_TIME_MAX);
+        UnityEngine.PlayerPrefs.SetInt("NITRO_TIME_MAX", (int)NITRO_TIME_MAX);
+        UnityEngine.PlayerPrefs.SetInt("MAGNET_TIME_MAX", (int)MAGNET_TIME_MAX);
+        UnityEngine.PlayerPrefs.SetInt("GASOLINE_MAX", (int)GASOLINE_MAX);
         UnityEngine.PlayerPrefs.SetInt("NITRO_TIMES", NITRO_TIMES);
         UnityEngine.PlayerPrefs.SetInt("REPAIR_TIMES", REPAIR_TIMES);
         UnityEngine.PlayerPrefs.SetInt("X5_MULTIPLIER", X5_MULTIPLIER);
@@ -505,10 +492,10 @@ public class _GameManager : UnityEngine.MonoBehaviour
         UnityEngine.PlayerPrefs.SetString("CAR3_COLOR", CAR3_COLOR);
         UnityEngine.PlayerPrefs.SetInt("CAR2_AVAILABLE", CAR2_AVAILABLE);
         UnityEngine.PlayerPrefs.SetInt("CAR3_AVAILABLE", CAR3_AVAILABLE);
-        UnityEngine.PlayerPrefs.SetInt("GIFT_PriviNorSite", ((!GIFT_PriviNorSite) ? 0 : 1));
-        UnityEngine.PlayerPrefs.SetInt("GIFT_FacebookLike", ((!GIFT_FacebookLike) ? 0 : 1));
-        UnityEngine.PlayerPrefs.SetInt("GIFT_TwitterFollow", ((!GIFT_TwitterFollow) ? 0 : 1));
-        UnityEngine.PlayerPrefs.SetInt("GIFT_YoutubeSubscribe", ((!GIFT_YoutubeSubscribe) ? 0 : 1));
+        UnityEngine.PlayerPrefs.SetInt("GIFT_PriviNorSite", GIFT_PriviNorSite ? 1 : 0);
+        UnityEngine.PlayerPrefs.SetInt("GIFT_FacebookLike", GIFT_FacebookLike ? 1 : 0);
+        UnityEngine.PlayerPrefs.SetInt("GIFT_TwitterFollow", GIFT_TwitterFollow ? 1 : 0);
+        UnityEngine.PlayerPrefs.SetInt("GIFT_YoutubeSubscribe", GIFT_YoutubeSubscribe ? 1 : 0);
         // Flushes prefs to storage so the values survive the app being killed.
         UnityEngine.PlayerPrefs.Save();
     }
