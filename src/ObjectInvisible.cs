@@ -3,7 +3,7 @@ public class ObjectInvisible : UnityEngine.MonoBehaviour
 {
     public virtual void Start()
     {
-        ((UnityEngine.Component) this).renderer.enabled = _GameManager.showDummys;
+        this.renderer.enabled = _GameManager.showDummys;
     }
 
     public virtual void Main()

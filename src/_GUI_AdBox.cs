@@ -22,8 +22,8 @@ public class _GUI_AdBox : UnityEngine.MonoBehaviour
     public virtual void Awake()
     {
         _GameManager.AdBox = this;
-        this.close = ((UnityEngine.Component) ((UnityEngine.Component) this).transform.FindChild("close")).gameObject;
-        this.ad = ((UnityEngine.Component) ((UnityEngine.Component) this).transform.FindChild("ad")).gameObject;
+        this.close = this.transform.FindChild("close").gameObject;
+        this.ad = this.transform.FindChild("ad").gameObject;
     }
 
     public virtual System.Collections.IEnumerator Show()
@@ -37,30 +37,22 @@ public class _GUI_AdBox : UnityEngine.MonoBehaviour
             this._link = adbox_txt.text;
         // The link must be an absolute http or https address of at least ten characters; otherwise
         // the overlay never shows and stays inactive.
-        if (!(this._link != (string) null && this._link.Length >= 10 && _GUI_AdBox.IsWebLink(this._link)))
+        if (!(this._link != null && this._link.Length >= 10 && _GUI_AdBox.IsWebLink(this._link)))
             yield break;
         UnityEngine.WWW adbox_jpg = new UnityEngine.WWW("http://www.gamestudio.example/busted/adbox.jpg");
         this.StartCoroutine_Auto(this.listenConnection(adbox_jpg, 3));
         yield return adbox_jpg;
         if (adbox_jpg.error == null)
-            this.ad.guiTexture.texture = (UnityEngine.Texture) adbox_jpg.texture;
+            this.ad.guiTexture.texture = adbox_jpg.texture;
         // Without a downloaded texture the overlay stays hidden, even though the link was
         // accepted.
-        if (!((UnityEngine.Object) this.ad.guiTexture.texture != (UnityEngine.Object) null))
+        if (this.ad.guiTexture.texture == null)
             yield break;
         // Every child is switched on, including the ad and close buttons that the input loop tests
         // with active.
-        System.Collections.IEnumerator children = UnityScript.Lang.UnityRuntimeServices.GetEnumerator((object) ((UnityEngine.Component) this).transform);
-        while (children.MoveNext())
-        {
-            object current = children.Current;
-            if (!(current is UnityEngine.Transform))
-                current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(UnityEngine.Transform));
-            UnityEngine.Transform child = (UnityEngine.Transform) current;
+        foreach (UnityEngine.Transform child in this.transform)
             child.gameObject.SetActive(true);
-            UnityScript.Lang.UnityRuntimeServices.Update(children, (object) child);
-        }
-        ((UnityEngine.Component) this).animation.Play();
+        this.animation.Play();
         // Polls input once per frame until a choice is made; 1 means open the link, 0 means close.
         while (this._option == -1)
         {
@@ -74,12 +66,12 @@ public class _GUI_AdBox : UnityEngine.MonoBehaviour
                     {
                         // Both checks run for the same touch, so one touch over both buttons
                         // starts both coroutines and leaves the option at 0.
-                        if (this.ad.active && this.ad.guiTexture.HitTest((UnityEngine.Vector3) currentTouch.position))
+                        if (this.ad.active && this.ad.guiTexture.HitTest(currentTouch.position))
                         {
                             this.StartCoroutine_Auto(this.OpenLink());
                             this._option = 1;
                         }
-                        if (this.close.active && this.close.guiTexture.HitTest((UnityEngine.Vector3) currentTouch.position))
+                        if (this.close.active && this.close.guiTexture.HitTest(currentTouch.position))
                         {
                             this.StartCoroutine_Auto(this.Close());
                             this._option = 0;
@@ -102,7 +94,7 @@ public class _GUI_AdBox : UnityEngine.MonoBehaviour
                     this._option = 1;
                 }
             }
-            yield return (object) null;
+            yield return null;
         }
     }
 
@@ -111,9 +103,9 @@ public class _GUI_AdBox : UnityEngine.MonoBehaviour
         _GameManager.effectManager.playButtonTouch();
         // The short wait lets the button sound play before the app leaves for the browser and the
         // overlay is hidden.
-        yield return (object) new UnityEngine.WaitForSeconds(0.2f);
+        yield return new UnityEngine.WaitForSeconds(0.2f);
         UnityEngine.Application.OpenURL(this._link);
-        ((UnityEngine.Component) this).gameObject.SetActiveRecursively(false);
+        this.gameObject.SetActiveRecursively(false);
     }
 
     private static bool IsWebLink(string link)
@@ -128,8 +120,8 @@ public class _GUI_AdBox : UnityEngine.MonoBehaviour
     {
         this.close.animation.Play();
         _GameManager.effectManager.playButtonTouch();
-        yield return (object) new UnityEngine.WaitForSeconds(0.2f);
-        ((UnityEngine.Component) this).gameObject.SetActiveRecursively(false);
+        yield return new UnityEngine.WaitForSeconds(0.2f);
+        this.gameObject.SetActiveRecursively(false);
     }
 
     /// <summary>
@@ -143,13 +135,13 @@ public class _GUI_AdBox : UnityEngine.MonoBehaviour
         {
             if (www.isDone)
                 break;
-            if ((double) _timer > (double) lifeTime)
+            if (_timer > lifeTime)
             {
                 www.Dispose();
                 break;
             }
             _timer += 0.5f;
-            yield return (object) new UnityEngine.WaitForSeconds(0.5f);
+            yield return new UnityEngine.WaitForSeconds(0.5f);
         }
     }
 

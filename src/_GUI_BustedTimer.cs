@@ -19,40 +19,39 @@ public class _GUI_BustedTimer : UnityEngine.MonoBehaviour
 
     public virtual void Awake()
     {
-        this.bar = ((UnityEngine.Component) ((UnityEngine.Component) this).transform.FindChild("bar")).guiTexture;
+        this.bar = this.transform.FindChild("bar").guiTexture;
         // Full width is captured once so every countdown restarts from the same length.
-        this._width = (float) this.bar.pixelInset.width;
+        this._width = this.bar.pixelInset.width;
     }
 
     public virtual void FixedUpdate()
     {
-        bool flag = true;
         // The bar is shown only when police are present and braking time exceeds half a second;
-        // the visible flag makes each animation fire once per change.
-        if ((double) _GameManager.POLICE_AVAILABLE > 0.0)
+        // _visible makes each animation fire once per change.
+        if (_GameManager.POLICE_AVAILABLE > 0)
         {
-            if ((double) _GameManager.BRAKING_TIME > 0.5)
+            if (_GameManager.BRAKING_TIME > 0.5)
             {
                 if (this._visible)
                     return;
                 this._visible = true;
-                ((UnityEngine.Component) this).animation.Play("bustedTimer_in");
+                this.animation.Play("bustedTimer_in");
                 this.StartCoroutine_Auto(this.animate());
             }
             else
             {
-                if (this._visible != flag)
+                if (!this._visible)
                     return;
                 this._visible = false;
-                ((UnityEngine.Component) this).animation.Play("bustedTimer_out");
+                this.animation.Play("bustedTimer_out");
             }
         }
         else
         {
-            if (this._visible != flag)
+            if (!this._visible)
                 return;
             this._visible = false;
-            ((UnityEngine.Component) this).animation.Play("bustedTimer_out");
+            this.animation.Play("bustedTimer_out");
         }
     }
 
@@ -63,21 +62,21 @@ public class _GUI_BustedTimer : UnityEngine.MonoBehaviour
         this.bar.pixelInset = rect;
         // The step drains the full width in 3.5 seconds; for a 140 pixel bar that is 40 pixels per
         // second.
-        this._step = (float) this.bar.pixelInset.width / 3.5f;
-        while ((double) _GameManager.BRAKING_TIME > 0.0 && this._visible)
+        this._step = this.bar.pixelInset.width / 3.5f;
+        while (_GameManager.BRAKING_TIME > 0 && this._visible)
         {
-            float width = (float) this.bar.pixelInset.width - this._step * UnityEngine.Time.deltaTime;
+            float width = this.bar.pixelInset.width - this._step * UnityEngine.Time.deltaTime;
             UnityEngine.Rect inset = this.bar.pixelInset;
             inset.width = width;
             this.bar.pixelInset = inset;
             // The bar may also stop early when braking time reaches zero or the bar slides out,
             // leaving it partly drained.
-            if ((double) this.bar.pixelInset.width <= 0.0)
+            if (this.bar.pixelInset.width <= 0)
             {
-                ((UnityEngine.Component) this).animation.Play("bustedTimer_out");
+                this.animation.Play("bustedTimer_out");
                 break;
             }
-            yield return (object) null;
+            yield return null;
         }
     }
 

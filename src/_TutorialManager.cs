@@ -17,13 +17,13 @@ public class _TutorialManager : UnityEngine.MonoBehaviour
     {
         // Every child below must exist under this object, or the chained lookup throws before any
         // field is set.
-        this.msgbox = ((UnityEngine.Component) ((UnityEngine.Component) this).transform.FindChild("msgbox")).guiText;
-        this.gesture_Dodge = ((UnityEngine.Component) ((UnityEngine.Component) this).transform.FindChild("gesture_Dodge")).gameObject;
-        this.gesture_SwipeDown = ((UnityEngine.Component) ((UnityEngine.Component) this).transform.FindChild("gesture_SwipeDown")).gameObject;
-        this.gesture_SwipeDownHold = ((UnityEngine.Component) ((UnityEngine.Component) this).transform.FindChild("gesture_SwipeDownHold")).gameObject;
-        this.gesture_SwipeUp = ((UnityEngine.Component) ((UnityEngine.Component) this).transform.FindChild("gesture_SwipeUp")).gameObject;
-        this.text_tutorial = ((UnityEngine.Component) ((UnityEngine.Component) this).transform.FindChild("text_tutorial")).gameObject;
-        this.text_getReady = ((UnityEngine.Component) ((UnityEngine.Component) this).transform.FindChild("text_getReady")).guiText;
+        this.msgbox = this.transform.FindChild("msgbox").guiText;
+        this.gesture_Dodge = this.transform.FindChild("gesture_Dodge").gameObject;
+        this.gesture_SwipeDown = this.transform.FindChild("gesture_SwipeDown").gameObject;
+        this.gesture_SwipeDownHold = this.transform.FindChild("gesture_SwipeDownHold").gameObject;
+        this.gesture_SwipeUp = this.transform.FindChild("gesture_SwipeUp").gameObject;
+        this.text_tutorial = this.transform.FindChild("text_tutorial").gameObject;
+        this.text_getReady = this.transform.FindChild("text_getReady").guiText;
         this.text_getReady.text = _GameManager.translate("PREPARE-SE!", "GET READY!");
     }
 
@@ -32,7 +32,7 @@ public class _TutorialManager : UnityEngine.MonoBehaviour
         // Set before the first step so other scripts see tutorial mode from the first frame.
         _GameManager.TUTORIAL = true;
         this.text_tutorial.SetActive(true);
-        yield return new UnityEngine.WaitForSeconds((float) 2);
+        yield return new UnityEngine.WaitForSeconds(2);
         this.text_tutorial.SetActive(false);
         this.StartCoroutine_Auto(this.showTutorial(0));
     }
@@ -41,19 +41,19 @@ public class _TutorialManager : UnityEngine.MonoBehaviour
     {
         // Holds gasoline at 10 whenever it is strictly between 6 and 10, so the tank cannot run
         // down until step 4 drops it to 5.5, below this band.
-        if (!(_GameManager.GASOLINE <= 6) && !(_GameManager.GASOLINE >= 10)) _GameManager.GASOLINE = 10;
+        if (_GameManager.GASOLINE > 6 && _GameManager.GASOLINE < 10) _GameManager.GASOLINE = 10;
         // Each check requires the current step, so a step fires once; showTutorial sets
         // tutorialStep at once, which stops the same frame or later frames from restarting it.
         if (this.tutorialStep == 0 && _GameManager.currentPlayerZone != 3) this.StartCoroutine_Auto(this.showTutorial(1));
         // Any braking of at least 0.1 seconds counts as the first brake; holding it to 1.5 seconds
         // completes the next step.
-        if (this.tutorialStep == 1 && !(_GameManager.BRAKING_TIME < 0.1f)) this.StartCoroutine_Auto(this.showTutorial(2));
-        if (this.tutorialStep == 2 && !(_GameManager.BRAKING_TIME < 1.5f)) this.StartCoroutine_Auto(this.showTutorial(3));
-        if (this.tutorialStep == 3 && !(_GameManager.NITRO_TIME <= 0)) this.StartCoroutine_Auto(this.showTutorial(4));
+        if (this.tutorialStep == 1 && _GameManager.BRAKING_TIME >= 0.1f) this.StartCoroutine_Auto(this.showTutorial(2));
+        if (this.tutorialStep == 2 && _GameManager.BRAKING_TIME >= 1.5f) this.StartCoroutine_Auto(this.showTutorial(3));
+        if (this.tutorialStep == 3 && _GameManager.NITRO_TIME > 0) this.StartCoroutine_Auto(this.showTutorial(4));
         // Step 4 sets gasoline to 5.5, so this fires once it falls to 4 or below.
-        if (this.tutorialStep == 4 && !(_GameManager.GASOLINE > 4)) this.StartCoroutine_Auto(this.showTutorial(5));
+        if (this.tutorialStep == 4 && _GameManager.GASOLINE <= 4) this.StartCoroutine_Auto(this.showTutorial(5));
         // Fires when refuelling lifts gasoline above 5, for example from 4 back up past 5.
-        if (this.tutorialStep == 5 && !(_GameManager.GASOLINE <= 5)) this.StartCoroutine_Auto(this.showTutorial(6));
+        if (this.tutorialStep == 5 && _GameManager.GASOLINE > 5) this.StartCoroutine_Auto(this.showTutorial(6));
     }
 
     /// <summary>
@@ -112,15 +112,15 @@ public class _TutorialManager : UnityEngine.MonoBehaviour
         if (this.tutorialStep == 6)
         {
             this.StartCoroutine_Auto(this.MsgBox_Hide());
-            yield return new UnityEngine.WaitForSeconds((float) 2);
+            yield return new UnityEngine.WaitForSeconds(2);
             // Controls go off before the fade, so the player cannot act during the roughly six
             // seconds before the level loads.
             _GameManager.ENABLE_CONTROL = false;
             this.StartCoroutine_Auto(_GameManager.fadeManager.FadeOut());
-            ((UnityEngine.Component) this.text_getReady).gameObject.SetActive(true);
-            yield return new UnityEngine.WaitForSeconds((float) 2);
-            ((UnityEngine.Component) _GameManager.PLAYER).gameObject.SetActive(false);
-            yield return new UnityEngine.WaitForSeconds((float) 2);
+            this.text_getReady.gameObject.SetActive(true);
+            yield return new UnityEngine.WaitForSeconds(2);
+            _GameManager.PLAYER.gameObject.SetActive(false);
+            yield return new UnityEngine.WaitForSeconds(2);
             // Both globals are restored before loading, since they outlive this scene.
             _GameManager.TUTORIAL = false;
             _GameManager.GEN_VEHICLES = true;
@@ -138,17 +138,17 @@ public class _TutorialManager : UnityEngine.MonoBehaviour
 
     public virtual void MsgBox_Show(string txtBR, string txtEN)
     {
-        ((UnityEngine.Component) this.msgbox).gameObject.SetActiveRecursively(true);
+        this.msgbox.gameObject.SetActiveRecursively(true);
         // Language 0 picks the Portuguese text; any other value shows English.
         if (_GameManager.language == 0) this.msgbox.text = txtBR; else this.msgbox.text = txtEN;
-        ((UnityEngine.Component) this.msgbox).animation.Play("msgbox_in");
+        this.msgbox.animation.Play("msgbox_in");
     }
 
     public virtual System.Collections.IEnumerator MsgBox_Hide()
     {
-        ((UnityEngine.Component) this.msgbox).animation.Play("msgbox_out");
-        yield return new UnityEngine.WaitForSeconds((float) 1);
-        ((UnityEngine.Component) this.msgbox).gameObject.SetActiveRecursively(false);
+        this.msgbox.animation.Play("msgbox_out");
+        yield return new UnityEngine.WaitForSeconds(1);
+        this.msgbox.gameObject.SetActiveRecursively(false);
     }
 
     public virtual void Main()

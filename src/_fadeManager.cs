@@ -21,22 +21,21 @@ public class _fadeManager : UnityEngine.MonoBehaviour
     public virtual void Awake()
     {
         _GameManager.fadeManager = this;
-        this.FadeScreen.color = new UnityEngine.Color((float) 0, (float) 0, (float) 0, 0.5f);
-        ((UnityEngine.Behaviour) this.FadeScreen).enabled = false;
+        this.FadeScreen.color = new UnityEngine.Color(0, 0, 0, 0.5f);
+        this.FadeScreen.enabled = false;
         this.RepairImg.SetActive(false);
     }
 
     public virtual void FixedUpdate()
     {
-        bool active = true;
         // The colour is rebuilt every physics step, so coroutines only change fadeColor and alpha.
-        if ((UnityEngine.Object) this.FadeScreen != (UnityEngine.Object) null && ((UnityEngine.Behaviour) this.FadeScreen).enabled == active) this.FadeScreen.color = new UnityEngine.Color((float) this.fadeColor, (float) this.fadeColor, (float) this.fadeColor, this.fadescreen_alpha);
+        if (this.FadeScreen != null && this.FadeScreen.enabled) this.FadeScreen.color = new UnityEngine.Color(this.fadeColor, this.fadeColor, this.fadeColor, this.fadescreen_alpha);
     }
 
     public virtual System.Collections.IEnumerator FadeIn()
     {
         this.fadeColor = 0;
-        ((UnityEngine.Behaviour) this.FadeScreen).enabled = true;
+        this.FadeScreen.enabled = true;
         this.fadescreen_alpha = 0.5f;
         yield return new UnityEngine.WaitForSeconds(0.1f);
         // Alpha goes down by 0.1 from 0.5 in about five steps; float rounding can leave one more
@@ -47,13 +46,13 @@ public class _fadeManager : UnityEngine.MonoBehaviour
             yield return new UnityEngine.WaitForSeconds(0.02f);
         }
 
-        ((UnityEngine.Behaviour) this.FadeScreen).enabled = false;
+        this.FadeScreen.enabled = false;
     }
 
     public virtual System.Collections.IEnumerator FadeOut()
     {
         this.fadeColor = 0;
-        ((UnityEngine.Behaviour) this.FadeScreen).enabled = true;
+        this.FadeScreen.enabled = true;
         this.fadescreen_alpha = 0;
         // Ends only once alpha passes 0.5, so it stops around 0.6, and the screen stays enabled
         // afterwards.
@@ -67,7 +66,7 @@ public class _fadeManager : UnityEngine.MonoBehaviour
     public virtual System.Collections.IEnumerator Repair_ON()
     {
         this.fadeColor = 1;
-        ((UnityEngine.Behaviour) this.FadeScreen).enabled = true;
+        this.FadeScreen.enabled = true;
         this.fadescreen_alpha = 0;
         this.RepairImg.SetActive(true);
         // Steps of 0.15 from 0 reach 0.6 after four steps.
@@ -81,7 +80,7 @@ public class _fadeManager : UnityEngine.MonoBehaviour
     public virtual System.Collections.IEnumerator Repair_OFF()
     {
         this.fadeColor = 1;
-        ((UnityEngine.Behaviour) this.FadeScreen).enabled = true;
+        this.FadeScreen.enabled = true;
         this.fadescreen_alpha = 0.5f;
         yield return new UnityEngine.WaitForSeconds(0.1f);
         while (this.fadescreen_alpha > 0)
@@ -90,7 +89,7 @@ public class _fadeManager : UnityEngine.MonoBehaviour
             yield return new UnityEngine.WaitForSeconds(0.02f);
         }
 
-        ((UnityEngine.Behaviour) this.FadeScreen).enabled = false;
+        this.FadeScreen.enabled = false;
         // The image is hidden only after the overlay has faded, and Repair_ON shows it before
         // fading in.
         this.RepairImg.SetActive(false);

@@ -16,16 +16,15 @@ public class camera_HOME : UnityEngine.MonoBehaviour
     public virtual void FixedUpdate()
     {
         // Moves a fixed 0.5 units per physics step, whatever the frame rate.
-        float newZ = ((UnityEngine.Component) this).transform.position.z + this.speed;
-        UnityEngine.Vector3 position = ((UnityEngine.Component) this).transform.position;
-        position.z = newZ;
-        ((UnityEngine.Component) this).transform.position = position;
+        UnityEngine.Vector3 position = this.transform.position;
+        position.z += this.speed;
+        this.transform.position = position;
         // Wraps back to z 0 after reaching level_size, so the menu scrolls in a loop.
-        if (!(((UnityEngine.Component) this).transform.position.z < this.level_size))
+        if (this.transform.position.z >= this.level_size)
         {
-            UnityEngine.Vector3 resetPosition = ((UnityEngine.Component) this).transform.position;
+            UnityEngine.Vector3 resetPosition = this.transform.position;
             resetPosition.z = 0;
-            ((UnityEngine.Component) this).transform.position = resetPosition;
+            this.transform.position = resetPosition;
         }
     }
 

@@ -4,65 +4,59 @@ public class item_powerup : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // Every pickup expires after 30 seconds, and OnDestroy then lowers the matching count.
-        UnityEngine.Object.Destroy((UnityEngine.Object) ((UnityEngine.Component) this).gameObject, (float) 30);
+        UnityEngine.Object.Destroy(this.gameObject, 30f);
         // Counts must match OnDestroy decrements exactly, so tags added here must be added there
         // too.
-        if (((UnityEngine.Component) this).gameObject.tag == "money") _GameManager.MONEYS_AVAILABLE++;
-        if (((UnityEngine.Component) this).gameObject.tag == "powerup_Nitro" || ((UnityEngine.Component) this).gameObject.tag == "powerup_Magnet" || ((UnityEngine.Component) this).gameObject.tag == "powerup_2x" || ((UnityEngine.Component) this).gameObject.tag == "powerup_1up" || ((UnityEngine.Component) this).gameObject.tag == "powerup_moneyPack" || ((UnityEngine.Component) this).gameObject.tag == "powerup_Gasoline") _GameManager.POWERUPS_AVAILABLE++;
+        if (this.gameObject.tag == "money") _GameManager.MONEYS_AVAILABLE++;
+        if (this.gameObject.tag == "powerup_Nitro" || this.gameObject.tag == "powerup_Magnet" || this.gameObject.tag == "powerup_2x" || this.gameObject.tag == "powerup_1up" || this.gameObject.tag == "powerup_moneyPack" || this.gameObject.tag == "powerup_Gasoline") _GameManager.POWERUPS_AVAILABLE++;
     }
 
     public virtual System.Collections.IEnumerator OnTriggerEnter(UnityEngine.Collider HIT)
     {
         // Destruction happens at frame end, so the magnet check below can still start a pull in
         // this call.
-        if (((UnityEngine.Component) HIT).gameObject.tag == "KillAll") UnityEngine.Object.Destroy((UnityEngine.Object) ((UnityEngine.Component) this).gameObject, (float) 0);
+        if (HIT.gameObject.tag == "KillAll") UnityEngine.Object.Destroy(this.gameObject, 0f);
         // Only money entering the carMagnet trigger while magnet time lasts is pulled; the loop
         // then runs each frame until control is disabled or the object is destroyed.
-        if (((UnityEngine.Component) this).gameObject.tag == "money" && !(_GameManager.MAGNET_TIME <= 0) && ((UnityEngine.Component) HIT).gameObject.tag == "carMagnet") while (_GameManager.ENABLE_CONTROL)
+        if (this.gameObject.tag == "money" && _GameManager.MAGNET_TIME > 0 && HIT.gameObject.tag == "carMagnet") while (_GameManager.ENABLE_CONTROL)
         {
             // Lerp by a factor times deltaTime eases the coin toward the player; for example at 60
             // fps X closes about 8 percent of the gap per frame.
-            float newX = UnityEngine.Mathf.Lerp(((UnityEngine.Component) this).transform.position.x, ((UnityEngine.Component) _GameManager.PLAYER).transform.position.x, 5 * UnityEngine.Time.deltaTime);
-            UnityEngine.Vector3 positionX = ((UnityEngine.Component) this).transform.position;
-            positionX.x = newX;
-            ((UnityEngine.Component) this).transform.position = positionX;
-            float newY = UnityEngine.Mathf.Lerp(((UnityEngine.Component) this).transform.position.y, ((UnityEngine.Component) _GameManager.PLAYER).transform.position.y, 8 * UnityEngine.Time.deltaTime);
-            UnityEngine.Vector3 positionY = ((UnityEngine.Component) this).transform.position;
-            positionY.y = newY;
-            ((UnityEngine.Component) this).transform.position = positionY;
+            UnityEngine.Vector3 positionX = this.transform.position;
+            positionX.x = UnityEngine.Mathf.Lerp(this.transform.position.x, _GameManager.PLAYER.transform.position.x, 5 * UnityEngine.Time.deltaTime);
+            this.transform.position = positionX;
+            UnityEngine.Vector3 positionY = this.transform.position;
+            positionY.y = UnityEngine.Mathf.Lerp(this.transform.position.y, _GameManager.PLAYER.transform.position.y, 8 * UnityEngine.Time.deltaTime);
+            this.transform.position = positionY;
             // The Z target ahead of the player depends on car speed: 12 units at 2 or above, 8
             // from 1.6, 6 from 1, and 2 below 1. The ranges do not overlap, so one target is
             // applied each frame.
-            if (!(_GameManager.CAR_CURRENT_SPEED < 2f))
+            if (_GameManager.CAR_CURRENT_SPEED >= 2f)
             {
-                float newZ = UnityEngine.Mathf.Lerp(((UnityEngine.Component) this).transform.position.z, ((UnityEngine.Component) _GameManager.PLAYER).transform.position.z + 12, 10 * UnityEngine.Time.deltaTime);
-                UnityEngine.Vector3 positionZ = ((UnityEngine.Component) this).transform.position;
-                positionZ.z = newZ;
-                ((UnityEngine.Component) this).transform.position = positionZ;
+                UnityEngine.Vector3 positionZ = this.transform.position;
+                positionZ.z = UnityEngine.Mathf.Lerp(this.transform.position.z, _GameManager.PLAYER.transform.position.z + 12, 10 * UnityEngine.Time.deltaTime);
+                this.transform.position = positionZ;
             }
 
-            if (!(_GameManager.CAR_CURRENT_SPEED < 1.6f) && !(_GameManager.CAR_CURRENT_SPEED >= 2f))
+            if (_GameManager.CAR_CURRENT_SPEED >= 1.6f && _GameManager.CAR_CURRENT_SPEED < 2f)
             {
-                float newZ = UnityEngine.Mathf.Lerp(((UnityEngine.Component) this).transform.position.z, ((UnityEngine.Component) _GameManager.PLAYER).transform.position.z + 8, 10 * UnityEngine.Time.deltaTime);
-                UnityEngine.Vector3 positionZ = ((UnityEngine.Component) this).transform.position;
-                positionZ.z = newZ;
-                ((UnityEngine.Component) this).transform.position = positionZ;
+                UnityEngine.Vector3 positionZ = this.transform.position;
+                positionZ.z = UnityEngine.Mathf.Lerp(this.transform.position.z, _GameManager.PLAYER.transform.position.z + 8, 10 * UnityEngine.Time.deltaTime);
+                this.transform.position = positionZ;
             }
 
-            if (!(_GameManager.CAR_CURRENT_SPEED < 1f) && !(_GameManager.CAR_CURRENT_SPEED >= 1.6f))
+            if (_GameManager.CAR_CURRENT_SPEED >= 1f && _GameManager.CAR_CURRENT_SPEED < 1.6f)
             {
-                float newZ = UnityEngine.Mathf.Lerp(((UnityEngine.Component) this).transform.position.z, ((UnityEngine.Component) _GameManager.PLAYER).transform.position.z + 6, 10 * UnityEngine.Time.deltaTime);
-                UnityEngine.Vector3 positionZ = ((UnityEngine.Component) this).transform.position;
-                positionZ.z = newZ;
-                ((UnityEngine.Component) this).transform.position = positionZ;
+                UnityEngine.Vector3 positionZ = this.transform.position;
+                positionZ.z = UnityEngine.Mathf.Lerp(this.transform.position.z, _GameManager.PLAYER.transform.position.z + 6, 10 * UnityEngine.Time.deltaTime);
+                this.transform.position = positionZ;
             }
 
-            if (!(_GameManager.CAR_CURRENT_SPEED >= 1f))
+            if (_GameManager.CAR_CURRENT_SPEED < 1f)
             {
-                float newZ = UnityEngine.Mathf.Lerp(((UnityEngine.Component) this).transform.position.z, ((UnityEngine.Component) _GameManager.PLAYER).transform.position.z + 2, 10 * UnityEngine.Time.deltaTime);
-                UnityEngine.Vector3 positionZ = ((UnityEngine.Component) this).transform.position;
-                positionZ.z = newZ;
-                ((UnityEngine.Component) this).transform.position = positionZ;
+                UnityEngine.Vector3 positionZ = this.transform.position;
+                positionZ.z = UnityEngine.Mathf.Lerp(this.transform.position.z, _GameManager.PLAYER.transform.position.z + 2, 10 * UnityEngine.Time.deltaTime);
+                this.transform.position = positionZ;
             }
 
             yield return null;
@@ -72,8 +66,8 @@ public class item_powerup : UnityEngine.MonoBehaviour
     public virtual void OnDestroy()
     {
         // Must stay in step with the tag list in Start, or the available counts will drift.
-        if (((UnityEngine.Component) this).gameObject.tag == "powerup_Nitro" || ((UnityEngine.Component) this).gameObject.tag == "powerup_Magnet" || ((UnityEngine.Component) this).gameObject.tag == "powerup_2x" || ((UnityEngine.Component) this).gameObject.tag == "powerup_1up" || ((UnityEngine.Component) this).gameObject.tag == "powerup_moneyPack" || ((UnityEngine.Component) this).gameObject.tag == "powerup_Gasoline") _GameManager.POWERUPS_AVAILABLE--;
-        if (((UnityEngine.Component) this).gameObject.tag == "money") _GameManager.MONEYS_AVAILABLE--;
+        if (this.gameObject.tag == "powerup_Nitro" || this.gameObject.tag == "powerup_Magnet" || this.gameObject.tag == "powerup_2x" || this.gameObject.tag == "powerup_1up" || this.gameObject.tag == "powerup_moneyPack" || this.gameObject.tag == "powerup_Gasoline") _GameManager.POWERUPS_AVAILABLE--;
+        if (this.gameObject.tag == "money") _GameManager.MONEYS_AVAILABLE--;
     }
 
     public virtual void Main()

@@ -4,12 +4,12 @@ public class rigidbody_object : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // Debris removes itself after 30 seconds if nothing else does.
-        UnityEngine.Object.Destroy((UnityEngine.Object) ((UnityEngine.Component) this).gameObject, (float) 30);
+        UnityEngine.Object.Destroy(this.gameObject, 30f);
     }
 
     public virtual void OnTriggerEnter(UnityEngine.Collider HIT)
     {
-        if (((UnityEngine.Component) HIT).gameObject.tag == "KillAll") UnityEngine.Object.Destroy((UnityEngine.Object) ((UnityEngine.Component) this).gameObject, (float) 0);
+        if (HIT.gameObject.tag == "KillAll") UnityEngine.Object.Destroy(this.gameObject, 0f);
     }
 
     public virtual void OnCollisionEnter(UnityEngine.Collision HIT)
@@ -25,15 +25,13 @@ public class rigidbody_object : UnityEngine.MonoBehaviour
         // 31 frames and moves roughly 9 units along Z.
         for (;;)
         {
-            float newY = ((UnityEngine.Component) this).transform.position.y + 0.1f;
-            UnityEngine.Vector3 positionY = ((UnityEngine.Component) this).transform.position;
-            positionY.y = newY;
-            ((UnityEngine.Component) this).transform.position = positionY;
-            float newZ = ((UnityEngine.Component) this).transform.position.z + 0.3f;
-            UnityEngine.Vector3 positionZ = ((UnityEngine.Component) this).transform.position;
-            positionZ.z = newZ;
-            ((UnityEngine.Component) this).transform.position = positionZ;
-            if (!(((UnityEngine.Component) this).transform.position.y <= 3))
+            UnityEngine.Vector3 positionY = this.transform.position;
+            positionY.y += 0.1f;
+            this.transform.position = positionY;
+            UnityEngine.Vector3 positionZ = this.transform.position;
+            positionZ.z += 0.3f;
+            this.transform.position = positionZ;
+            if (this.transform.position.y > 3)
             {
                 break;
             }
