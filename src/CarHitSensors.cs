@@ -7,7 +7,7 @@ public class CarHitSensors : MonoBehaviour {
 	public Transform particle_hit_spark;
 	public int side = 0;//0=both
 	
-	private Transform jparticle_inst;
+	private Transform particle_inst;
 	
 	IEnumerator OnTriggerEnter ( Collider  HIT  ){
 		if( HIT.gameObject.tag == "Vehicle" || HIT.gameObject.tag == "POLICE" || HIT.gameObject.tag == "KillMe" || HIT.gameObject.tag == "RigidbodyHeavy" || HIT.gameObject.tag == "Player"){
@@ -23,23 +23,23 @@ public class CarHitSensors : MonoBehaviour {
 					if(!(_GameManager.NITRO_TIME <= 0)){
 						if(side==0 || (side==-1 && _GameManager.currentPlayerZone==99) || (side==1 && _GameManager.currentPlayerZone==100)){
 							if(_GameManager.CAR_CRASHED==false){
-								jparticle_inst = (Transform) Instantiate(particle_hit_spark, transform.position, particle_hit_spark.rotation);		
-								jparticle_inst.transform.parent = transform;
+								particle_inst = (Transform) Instantiate(particle_hit_spark, transform.position, particle_hit_spark.rotation);		
+								particle_inst.transform.parent = transform;
 							}else{
 								Instantiate(particle_hit_spark, transform.position, particle_hit_spark.rotation);
 							}
 						}
 					}else{
 						if(_GameManager.CAR_CRASHED==false){
-							jparticle_inst = (Transform) Instantiate(particle_hit_spark, transform.position, particle_hit_spark.rotation);		
-							jparticle_inst.transform.parent = transform;
+							particle_inst = (Transform) Instantiate(particle_hit_spark, transform.position, particle_hit_spark.rotation);		
+							particle_inst.transform.parent = transform;
 						}else{
 							Instantiate(particle_hit_spark, transform.position, particle_hit_spark.rotation);
 						}
 					}
 				}else{
-					jparticle_inst = (Transform) Instantiate(particle_hit_spark, transform.position, particle_hit_spark.rotation);		
-					jparticle_inst.transform.parent = transform;
+					particle_inst = (Transform) Instantiate(particle_hit_spark, transform.position, particle_hit_spark.rotation);		
+					particle_inst.transform.parent = transform;
 				}
 			}
 		}

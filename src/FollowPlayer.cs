@@ -23,19 +23,15 @@ public class FollowPlayer : MonoBehaviour
 	{
 		if (_GameManager.PLAYER != null)
 		{
+			Vector3 position = transform.position;
 			// With block_x set, x stays wherever the object already is.
 			if (!block_x)
 			{
-				Vector3 position = transform.position;
 				position.x = _GameManager.PLAYER.position.x + x_add;
-				transform.position = position;
 			}
-			Vector3 position2 = transform.position;
-			position2.z = _GameManager.PLAYER.position.z + z_add;
-			transform.position = position2;
-			Vector3 position3 = transform.position;
-			position3.y = _GameManager.PLAYER.position.y + y_add;
-			transform.position = position3;
+			position.z = _GameManager.PLAYER.position.z + z_add;
+			position.y = _GameManager.PLAYER.position.y + y_add;
+			transform.position = position;
 		}
 	}
 

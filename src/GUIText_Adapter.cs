@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 
@@ -36,11 +35,9 @@ public class GUIText_Adapter : MonoBehaviour
 				// The int cast truncates, e.g. size 15 at scale 1.5 gives 22.
 				guiText.fontSize = (int)(guiText.fontSize * _GameManager.GUI_SCALE);
 				Vector2 pixelOffset = guiText.pixelOffset;
-				pixelOffset.x = guiText.pixelOffset.x * _GameManager.GUI_SCALE;
+				pixelOffset.x *= _GameManager.GUI_SCALE;
+				pixelOffset.y *= _GameManager.GUI_SCALE;
 				guiText.pixelOffset = pixelOffset;
-				Vector2 pixelOffset2 = guiText.pixelOffset;
-				pixelOffset2.y = guiText.pixelOffset.y * _GameManager.GUI_SCALE;
-				guiText.pixelOffset = pixelOffset2;
 			}
 		}
 	}

@@ -33,13 +33,9 @@ public class SpeedParticle : MonoBehaviour
 				particleEmitter.emit = true;
 				Vector3 position = transform.position;
 				position.x = _GameManager.PLAYER.position.x;
+				position.z = _GameManager.PLAYER.position.z + z_add;
+				position.y = _GameManager.PLAYER.position.y + y_add;
 				transform.position = position;
-				Vector3 position2 = transform.position;
-				position2.z = _GameManager.PLAYER.position.z + z_add;
-				transform.position = position2;
-				Vector3 position3 = transform.position;
-				position3.y = _GameManager.PLAYER.position.y + y_add;
-				transform.position = position3;
 			}
 			else
 			{

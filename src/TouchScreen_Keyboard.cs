@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 
@@ -32,7 +31,7 @@ public class TouchScreen_Keyboard : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!RuntimeServices.EqualityOperator(keyboard, null) && keyboard.done && valor == string.Empty)
+		if (keyboard != null && keyboard.done && valor == string.Empty)
 		{
 		}
 	}

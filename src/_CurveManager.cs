@@ -90,7 +90,7 @@ public class _CurveManager : MonoBehaviour
 		{
 			if(!_GameManager.CAR_CRASHED)
 			{
-				if(!(_GameManager.NITRO_TIME>0))
+				if(_GameManager.NITRO_TIME<=0)
 				{
 					// Each frame closes 0.1·dt of the gap. From 0 towards -5 at 60 fps that is
 					// about -0.48 after one second. Nitro uses 2·dt, twenty times faster, back to

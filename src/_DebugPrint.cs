@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Holds up to four on-screen debug labels in static fields, so any script can write to them
@@ -41,7 +39,7 @@ public class _DebugPrint : MonoBehaviour
 	{
 		if (v1 != null)
 		{
-			v1.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(title, ": "), txt);
+			v1.text = title + ": " + txt;
 		}
 	}
 
@@ -49,7 +47,7 @@ public class _DebugPrint : MonoBehaviour
 	{
 		if (v2 != null)
 		{
-			v2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(title, ": "), txt);
+			v2.text = title + ": " + txt;
 		}
 	}
 
@@ -57,7 +55,7 @@ public class _DebugPrint : MonoBehaviour
 	{
 		if (v3 != null)
 		{
-			v3.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(title, ": "), txt);
+			v3.text = title + ": " + txt;
 		}
 	}
 
@@ -65,7 +63,7 @@ public class _DebugPrint : MonoBehaviour
 	{
 		if (v4 != null)
 		{
-			v4.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(title, ": "), txt);
+			v4.text = title + ": " + txt;
 		}
 	}
 

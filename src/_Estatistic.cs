@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Counts frames over half-second real-time windows and shows the current and smoothed rate.
@@ -55,10 +53,10 @@ public class _Estatistic : MonoBehaviour
 		{
 			frames++;
 			float realtimeSinceStartup = Time.realtimeSinceStartup;
-			if (!(realtimeSinceStartup <= lastInterval + updateInterval))
+			if (realtimeSinceStartup > lastInterval + updateInterval)
 			{
 				// For example, 30 frames over 0.5 s gives 60 fps.
-				fps = (float)((double)frames / ((double)realtimeSinceStartup - lastInterval));
+				fps = (float)(frames / (realtimeSinceStartup - lastInterval));
 				frames = 0;
 				lastInterval = realtimeSinceStartup;
 				// This halves the weight of older samples each window and starts from 0, so the
@@ -72,8 +70,8 @@ public class _Estatistic : MonoBehaviour
 	{
 		if (enable == 1)
 		{
-			GUI_FPS.text = RuntimeServices.op_Addition("fps : ", fps.ToString("f0"));
-			GUI_FPS_AVG.text = RuntimeServices.op_Addition("avg: ", avg.ToString("f0"));
+			GUI_FPS.text = "fps : " + fps.ToString("f0");
+			GUI_FPS_AVG.text = "avg: " + avg.ToString("f0");
 		}
 	}
 

@@ -9,7 +9,6 @@ public class _GUI_ExtraPoints : MonoBehaviour
 	{
 		_GameManager.ExtraPoints = this;
 		extra_points = transform.FindChild("extra_points").transform;
-		return;
 	}
 	
 	public virtual void show (string _textBR, string _textEN, int _value)
@@ -22,7 +21,6 @@ public class _GUI_ExtraPoints : MonoBehaviour
 		extra_points.animation.Play("extra_points");
 		// Points are added each time this is called, whatever text is shown.
 		_GameManager.currentLevelExtraPoints += _value;
-		return;
 	}
 	public virtual void Main (){}
 }

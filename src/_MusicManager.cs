@@ -15,7 +15,7 @@ public class _MusicManager : UnityEngine.MonoBehaviour
     public virtual System.Collections.IEnumerator FadeOut()
     {
         // Lerp approaches zero without reaching it, so the loop ends near zero and then silences.
-        while (!(audio.volume <= 0.01f))
+        while (audio.volume > 0.01f)
         {
             audio.volume = UnityEngine.Mathf.Lerp(audio.volume, 0, 4 * UnityEngine.Time.deltaTime);
             yield return null;
@@ -27,7 +27,7 @@ public class _MusicManager : UnityEngine.MonoBehaviour
     {
         // Near-silent audio, such as after a fade or at startup, is restarted from the beginning.
         // Audible audio just has its volume reset without restarting.
-        if (!(audio.volume >= 0.05f))
+        if (audio.volume < 0.05f)
         {
             audio.Stop();
             audio.volume = 1 * _GameManager.MUSIC_VOLUME;

@@ -13,7 +13,7 @@ public class generate_PLAYER : MonoBehaviour
 		if (_GameManager.CAR_NAME == string.Empty)
 			_GameManager.CAR_NAME = _GameManager.CAR1_NAME;
 		Object.Instantiate(Resources.Load("Player/PLAYER_" + _GameManager.CAR_NAME, typeof(GameObject)), transform.position, Quaternion.Euler(0, 0, 0));
-		Object.Destroy((gameObject as Object), 0);
+		Object.Destroy(gameObject, 0);
 	}
 	public virtual void Main()
 	{

@@ -15,7 +15,7 @@ public class generate_barricade : MonoBehaviour
 	public virtual IEnumerator Generate()
 	{
 		// While nitro is active the spawn waits two seconds instead of one.
-		if (!(_GameManager.NITRO_TIME <= 0))
+		if (_GameManager.NITRO_TIME > 0)
 			yield return new WaitForSeconds(1);
 		yield return new WaitForSeconds(1);
 		// Random.Range with ints excludes the upper bound, so result is 1..99 and each third-range
@@ -27,7 +27,7 @@ public class generate_barricade : MonoBehaviour
 			Object.Instantiate(Resources.Load("Barricades/Barricade_2", typeof(GameObject)), transform.position, Quaternion.Euler(0, 0, 0));
 		if (result > 66 && result <= 100)
 			Object.Instantiate(Resources.Load("Barricades/Barricade_3", typeof(GameObject)), transform.position, Quaternion.Euler(0, 0, 0));
-		Object.Destroy((gameObject as Object), 0);
+		Object.Destroy(gameObject, 0);
 	}
 	public virtual void Main()
 	{

@@ -50,17 +50,17 @@ public class generate_itens : MonoBehaviour
 							if (_GameManager.TUTORIAL)
 								instantiateItem("itens/money100_8");
 							else
-								if (!(_GameManager.NITRO_TIME > 0))
+								if (_GameManager.NITRO_TIME <= 0)
 								instantiateItem("itens/PowerUp_Nitro");
 							else
 								instantiateItem("itens/money100_8");
 						if (_num > 55 && _num <= 75)
-							if (!(_GameManager.MAGNET_TIME > 0))
+							if (_GameManager.MAGNET_TIME <= 0)
 							instantiateItem("itens/PowerUp_Magnet");
 							else
 							instantiateItem("itens/money100_8");
 						if (_num > 80 && _num <= 100)
-							if (!(_GameManager.X2_TIME > 0))
+							if (_GameManager.X2_TIME <= 0)
 							instantiateItem("itens/PowerUp_2x");
 							else
 							instantiateItem("itens/money100_8");
@@ -73,7 +73,7 @@ public class generate_itens : MonoBehaviour
 	{
 		Object.Instantiate(Resources.Load(_item, typeof(GameObject)), new Vector3(_pos_x, transform.position.y, transform.position.z), Quaternion.Euler(0, 0, 0));
 		// Destroying the marker after one spawn keeps it from spawning again on a later trigger.
-		Object.Destroy((gameObject as Object), 0);
+		Object.Destroy(gameObject, 0);
 	}
 	public virtual void Main()
 	{

@@ -85,10 +85,10 @@ public class generate_level : MonoBehaviour
 			// The delay lets the player fully leave the previous section before it is destroyed.
 			yield return new WaitForSeconds(3);
 			if (_GameManager.currentLevel != null)
-				Object.Destroy((_GameManager.currentLevel as Object), 0);
+				Object.Destroy(_GameManager.currentLevel, 0);
 			// This trigger's parent becomes the section removed by the next trigger.
 			_GameManager.currentLevel = transform.parent.gameObject;
-			Object.Destroy((gameObject as Object), 0);
+			Object.Destroy(gameObject, 0);
 		}
 	}
 	public virtual void Main()

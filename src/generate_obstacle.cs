@@ -12,10 +12,9 @@ public class generate_obstacle : MonoBehaviour
 	}
 	public virtual void OnTriggerEnter(Collider HIT)
 	{
-		int num;
 		if (HIT.gameObject.tag == "Generate")
 		{
-			num = Random.Range(1, 100);
+			int num = Random.Range(1, 100);
 			// Only about 16 rolls in 99 (1..8 and 93..99) spawn an obstacle.
 			if (num <= 8 || num > 92)
 				Generate();
@@ -36,7 +35,7 @@ public class generate_obstacle : MonoBehaviour
 				Object.Instantiate(Resources.Load("Objects/box_group_L1", typeof(GameObject)), transform.position, Quaternion.Euler(0, 0, 0));
 			else
 				Object.Instantiate(Resources.Load("Objects/box_group_L2", typeof(GameObject)), transform.position, Quaternion.Euler(0, 0, 0));
-		Object.Destroy((gameObject as Object), 0);
+		Object.Destroy(gameObject, 0);
 	}
 	public virtual void Main()
 	{

@@ -36,7 +36,7 @@ public class generate_vehicle : MonoBehaviour
 		if(_GameManager.TUTORIAL)
 		{
 			// Nothing spawns while the car speed is 0.5 or less.
-			if(HIT.gameObject.tag=="Generate" && !(_GameManager.CAR_CURRENT_SPEED<=0.5f))
+			if(HIT.gameObject.tag=="Generate" && _GameManager.CAR_CURRENT_SPEED>0.5f)
 			{
 				// Integer Random.Range excludes the top, so this rolls 1–99; the tutorial test
 				// passes on 18 of the 99 values.
@@ -47,7 +47,7 @@ public class generate_vehicle : MonoBehaviour
 		}
 		else
 		{
-			if(HIT.gameObject.tag=="Generate" && !(_GameManager.CAR_CURRENT_SPEED<=0.5f))
+			if(HIT.gameObject.tag=="Generate" && _GameManager.CAR_CURRENT_SPEED>0.5f)
 			{				
 				randon=Random.Range(1,100);
 				
@@ -72,9 +72,7 @@ public class generate_vehicle : MonoBehaviour
 	 */	
 	public virtual void Generate ()
 	{
-		var OK = true;
-		
-		if(_GameManager.GEN_VEHICLES==OK)
+		if(_GameManager.GEN_VEHICLES)
 		{
 			// Rolls 1–199 against a weighted table. Values 1, 36–40, 61 and 86 spawn nothing. The
 			// ramp slots, 33 values in all, also spawn nothing unless _genRamp is set.
