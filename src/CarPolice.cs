@@ -61,9 +61,8 @@ public class CarPolice : MonoBehaviour {
 		_SPEED = 0.6f;
 		_CRASHED = false;
 		
-		float _pos = 0.02f;
 		Vector3 _auxPos = this.transform.position;
-		_auxPos.y = _pos;
+		_auxPos.y = 0.02f;
 		
 		this.transform.position = _auxPos;
 		
@@ -86,65 +85,56 @@ public class CarPolice : MonoBehaviour {
 				// repairs it spawns 20 units behind, and otherwise 50 units behind.
 				if (_GameManager.CAR_CRASHED == true) {
 					if (_GameManager.REPAIR_TIMES < 1){
-						float tmp_pos_z = _GameManager.PLAYER.transform.position.z - 20;
 						Vector3 _aux_pos = this.transform.position;
-						_aux_pos.z = tmp_pos_z;
+						_aux_pos.z = _GameManager.PLAYER.transform.position.z - 20;
 						this.transform.position = _aux_pos;
 					}
 				}
 				else {
-					float tmp_pos_z2 = _GameManager.PLAYER.transform.position.z - 50;
 					Vector3 _aux_pos2 = this.transform.position;
-					_aux_pos2.z = tmp_pos_z2;
+					_aux_pos2.z = _GameManager.PLAYER.transform.position.z - 50;
 					this.transform.position = _aux_pos2;
 				}
 				
 				// tem que garantir que ele venha na mesma faixa do carro que o player ;)
-				int position_x = -6;
 				Vector3 _auxPos_x = this.transform.position;
-				_auxPos_x.x = position_x;
+				_auxPos_x.x = -6;
 				this.transform.position = _auxPos_x;
 				
 				if(_GameManager.currentPlayerZone == 1) {
-					int position_x_a_1 = -2;
 					Vector3 _auxPos_x_a_1 = this.transform.position;
-					_auxPos_x_a_1.x = position_x_a_1;
+					_auxPos_x_a_1.x = -2;
 					this.transform.position = _auxPos_x_a_1;
 				}
 				
 				if(_GameManager.currentPlayerZone == 2) {
-					int position_x_a_2 = 2;
 					Vector3 _auxPos_x_a_2 = this.transform.position;
-					_auxPos_x_a_2.x = position_x_a_2;
+					_auxPos_x_a_2.x = 2;
 					this.transform.position = _auxPos_x_a_2;
 				}
 				
 				if(_GameManager.currentPlayerZone == 3) {
-					int position_x_a_3 = -2;
 					Vector3 _auxPos_x_a_3 = this.transform.position;
-					_auxPos_x_a_3.x = position_x_a_3;
+					_auxPos_x_a_3.x = -2;
 					this.transform.position = _auxPos_x_a_3;
 				}
 				
 				if(_GameManager.currentPlayerZone == 4) {
-					int position_x_a_4 = 2;
 					Vector3 _auxPos_x_a_4 = this.transform.position;
-					_auxPos_x_a_4.x = position_x_a_4;
+					_auxPos_x_a_4.x = 2;
 					this.transform.position = _auxPos_x_a_4;
 				}
 				
 				
 				if(_GameManager.currentPlayerZone == 99) {
-					int position_x_b_1 = 6;
 					Vector3 _auxPos_x_b_1 = this.transform.position;
-					_auxPos_x_b_1.x = position_x_b_1;
+					_auxPos_x_b_1.x = 6;
 					this.transform.position = _auxPos_x_b_1;
 				}
 				
 				if(_GameManager.currentPlayerZone == 100) {
-					int position_x_b_2 = -6;
 					Vector3 _auxPos_x_b_2 = this.transform.position;
-					_auxPos_x_b_2.x = position_x_b_2;
+					_auxPos_x_b_2.x = -6;
 					this.transform.position = _auxPos_x_b_2;
 				}
 				
@@ -169,21 +159,18 @@ public class CarPolice : MonoBehaviour {
 	public virtual void Update() {
 		
 		if (_shadow!= null) {
-			var _shadow_x = this.transform.position.x;	
 			Vector3 _auxShadow_x = _shadow.transform.position;
-			_auxShadow_x.x = _shadow_x;
+			_auxShadow_x.x = this.transform.position.x;
 			_shadow.transform.position = _auxShadow_x;
 			
 			
-			var _shadow_z = this.transform.position.z;	
 			Vector3 _auxShadow_z = _shadow.transform.position;
-			_auxShadow_z.z = _shadow_z;
+			_auxShadow_z.z = this.transform.position.z;
 			_shadow.transform.position = _auxShadow_z;
 			
 			// This copies the raw quaternion y component, not an Euler angle.
-			var _shadow_y = this.transform.rotation.y;	
 			Quaternion _auxShadow_y = _shadow.transform.rotation;
-			_auxShadow_y.y = _shadow_y;
+			_auxShadow_y.y = this.transform.rotation.y;
 			_shadow.transform.rotation = _auxShadow_y;
 		}
 		
@@ -275,15 +262,13 @@ public class CarPolice : MonoBehaviour {
 						// and slows toward 0.
 						if(RAMPING_TIME <= 0.7f) _SPEED = Mathf.Lerp(_SPEED, _GameManager.CAR_MAX_SPEED+2, 0.5f*Time.deltaTime);
 						else {
-							float auxPosition = this.transform.position.y - (4f * Time.deltaTime);
 							Vector3 _auxPosition = this.transform.position;
-							_auxPosition.y = auxPosition;
+							_auxPosition.y = this.transform.position.y - (4f * Time.deltaTime);
 							this.transform.position = _auxPosition;
 							
-							float auxRotatioX = this.transform.rotation.eulerAngles.x + (20f * Time.deltaTime);
 							Quaternion _auxRotatio = this.transform.rotation;
 							Vector3 _auxRotatioX = _auxRotatio.eulerAngles;
-							_auxRotatioX.x = auxRotatioX;
+							_auxRotatioX.x = this.transform.rotation.eulerAngles.x + (20f * Time.deltaTime);
 							_auxRotatio.eulerAngles = _auxRotatioX;
 							this.transform.rotation = _auxRotatio;
 
@@ -351,14 +336,12 @@ public class CarPolice : MonoBehaviour {
 				
 				// Nudged back 0.8 and tilted on the raw quaternion z component so the wreck looks
 				// knocked aside. The second crash sounds follow 0.1 s after the skid.
-				float auxPosition = this.transform.position.z - 0.8f;
 				Vector3 _auxPosition = this.transform.position;
-				_auxPosition.z = auxPosition;
+				_auxPosition.z = this.transform.position.z - 0.8f;
 				this.transform.position = _auxPosition;
 				
-				float auxRotatio = this.transform.rotation.z - 0.1f;
 				Quaternion _auxRotatio = this.transform.rotation;
-				_auxRotatio.z = auxRotatio;
+				_auxRotatio.z = this.transform.rotation.z - 0.1f;
 				this.transform.rotation = _auxRotatio;
 				
 				_GameManager.effectManager.car_Skid();
@@ -403,31 +386,27 @@ public class CarPolice : MonoBehaviour {
 														RigidbodyConstraints.FreezeRotationX |
 														RigidbodyConstraints.FreezeRotationY;
 														
-				int auxXRotatio = 0;
 				Quaternion _auxRotatio = this.transform.rotation;
 				Vector3 _auxXRotatio = _auxRotatio.eulerAngles;
-				_auxXRotatio.x = auxXRotatio;
+				_auxXRotatio.x = 0;
 				_auxRotatio.eulerAngles = _auxXRotatio;
 				this.transform.rotation = _auxRotatio;
 				
-				int auxYRotatio = 0;
 				Quaternion _auxRotatioY = this.transform.rotation;
 				Vector3 _auxYRotatio = _auxRotatioY.eulerAngles;
-				_auxYRotatio.y = auxYRotatio;
+				_auxYRotatio.y = 0;
 				_auxRotatioY.eulerAngles = _auxYRotatio;
 				this.transform.rotation = _auxRotatioY;				
 				
-				int auxZRotatio = 0;
 				Quaternion _auxRotatioZ = this.transform.rotation;
 				Vector3 _auxZRotatio = _auxRotatioZ.eulerAngles;
-				_auxZRotatio.z = auxZRotatio;
+				_auxZRotatio.z = 0;
 				_auxRotatioZ.eulerAngles = _auxZRotatio;
 				this.transform.rotation = _auxRotatioZ;
 				
 				
-				float auxValue_pos = 0.02f;
 				Vector3 _auxValue_pos = this.transform.position;
-				_auxValue_pos.y = auxValue_pos;
+				_auxValue_pos.y = 0.02f;
 				this.transform.position = _auxValue_pos;
 				
 				
@@ -508,7 +487,7 @@ public class CarPolice : MonoBehaviour {
 			
 			// _TURNING stops a second lane change from starting mid-turn, and slow cars (speed <=
 			// 0.6) do not turn.
-			if(POLICE_TIME > 0 && _TURN == true && _TURNING==0 && _SPEED > 0.6f) {
+			if(POLICE_TIME > 0 && _TURN && _TURNING==0 && _SPEED > 0.6f) {
 				
 				_TURNING = 1;
 				
@@ -518,9 +497,8 @@ public class CarPolice : MonoBehaviour {
 				while(this.transform.position.x > _new_x) {
 					// The target overshoots by 0.5, so the lerp actually crosses _new_x and the
 					// loop ends.
-					float auxPosition_x = Mathf.Lerp(this.transform.position.x, _new_x - 0.5f, (3)*Time.deltaTime);
 					Vector3 _auxPosition_x = this.transform.position;
-					_auxPosition_x.x = auxPosition_x;
+					_auxPosition_x.x = Mathf.Lerp(this.transform.position.x, _new_x - 0.5f, (3)*Time.deltaTime);
 					this.transform.position = _auxPosition_x;
 					
 					yield return null;
@@ -555,16 +533,15 @@ public class CarPolice : MonoBehaviour {
 			}
 			
 			
-			if(POLICE_TIME > 0 && _TURN == true && _TURNING==0 && _SPEED > 0.6f) {
+			if(POLICE_TIME > 0 && _TURN && _TURNING==0 && _SPEED > 0.6f) {
 				_TURNING = 1;
 				
 				this.animation.Play("car_toRight");
 				float _new_x = this.transform.position.x + 4;
 				
 				while(this.transform.position.x < _new_x) {
-					float auxPosition_x = Mathf.Lerp(this.transform.position.x, _new_x + 0.5f, (3)*Time.deltaTime);
 					Vector3 _auxPosition_x = this.transform.position;
-					_auxPosition_x.x = auxPosition_x;
+					_auxPosition_x.x = Mathf.Lerp(this.transform.position.x, _new_x + 0.5f, (3)*Time.deltaTime);
 					this.transform.position = _auxPosition_x;
 					yield return null;
 				}
@@ -580,27 +557,23 @@ public class CarPolice : MonoBehaviour {
 	/// </summary>
 	public virtual void checkPosition() {
 		if(this.transform.position.x > -6.5f && this.transform.position.x < -5.5f) {
-			int position_x = -6;
 			Vector3 _auxPos_x = this.transform.position;
-			_auxPos_x.x = position_x;
+			_auxPos_x.x = -6;
 			this.transform.position = _auxPos_x;
 		}
 		if(this.transform.position.x > -2.5f && this.transform.position.x < -1.5f) {
-			int position_x_a_1 = -2;
 			Vector3 _auxPos_x_a_1 = this.transform.position;
-			_auxPos_x_a_1.x = position_x_a_1;
+			_auxPos_x_a_1.x = -2;
 			this.transform.position = _auxPos_x_a_1;
 		}
 		if(this.transform.position.x > 1.5f && this.transform.position.x < 2.5f) {
-			int position_x_a_2 = 2;
 			Vector3 _auxPos_x_a_2 = this.transform.position;
-			_auxPos_x_a_2.x = position_x_a_2;
+			_auxPos_x_a_2.x = 2;
 			this.transform.position = _auxPos_x_a_2;
 		}
 		if(this.transform.position.x > 5.5f && this.transform.position.x < 6.5f) {
-			int position_x_a_3 = 6;
 			Vector3 _auxPos_x_a_3 = this.transform.position;
-			_auxPos_x_a_3.x = position_x_a_3;
+			_auxPos_x_a_3.x = 6;
 			this.transform.position = _auxPos_x_a_3;
 		}
 		

@@ -171,30 +171,24 @@ public class vehicle_movement : MonoBehaviour
 			
 			// The three negative-x lanes are turned to face -180 degrees around y. Their
 			// translation along local z then runs the opposite way in world space.
-			int rotacao = -180;
-			
 			Vector3 angulos = transform.rotation.eulerAngles;
-			angulos.y = rotacao;
+			angulos.y = -180;
 			transform.rotation = Quaternion.Euler(angulos);
 		}
 		
 		if(transform.position.x > -6.01f && transform.position.x < -5.99f){
 			_SPEED = 0.25f;
 		
-			int rotacao = -180;
-
 			Vector3 angulos = transform.rotation.eulerAngles;
-			angulos.y = rotacao;
+			angulos.y = -180;
 			transform.rotation = Quaternion.Euler(angulos);
 		}
 			
 		if(transform.position.x > -2.01f && transform.position.x < -1.99f){
 			_SPEED = 0.5f;
 			
-			int rotacao = -180;			
-
 			Vector3 angulos = transform.rotation.eulerAngles;
-			angulos.y = rotacao;
+			angulos.y = -180;
 			transform.rotation = Quaternion.Euler(angulos);
 		}
 		
