@@ -113,12 +113,10 @@ public class _GUI_MainPanel : MonoBehaviour
 		
 		// bg2 is moved so its right edge meets bg3's left edge, then bg1 is placed left of bg2, so
 		// the panel grows toward the left.
-		float _x = GUI_panel_bg3.pixelInset.x-GUI_panel_bg2.pixelInset.width;
-		Rect position = GUI_panel_bg2.pixelInset; position.x = _x;
+		Rect position = GUI_panel_bg2.pixelInset; position.x = GUI_panel_bg3.pixelInset.x-GUI_panel_bg2.pixelInset.width;
 		GUI_panel_bg2.pixelInset = position;
 		
-		float xx = GUI_panel_bg2.pixelInset.x-GUI_panel_bg1.pixelInset.width;
-		Rect position2 = GUI_panel_bg1.pixelInset; position2.x = xx;
+		Rect position2 = GUI_panel_bg1.pixelInset; position2.x = GUI_panel_bg2.pixelInset.x-GUI_panel_bg1.pixelInset.width;
 		GUI_panel_bg1.pixelInset = position2;
 		}
 		

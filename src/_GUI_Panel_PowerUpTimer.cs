@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -52,7 +51,7 @@ public class _GUI_Panel_PowerUpTimer : MonoBehaviour
 		n = base.transform.FindChild("n").guiText;
 		// Full bar width in screen pixels, scaled once here; every run resets the bar to this
 		// before it shrinks.
-		_width = (float)bar.pixelInset.width * _GameManager.GUI_SCALE;
+		_width = bar.pixelInset.width * _GameManager.GUI_SCALE;
 	}
 
 	public virtual System.Collections.IEnumerator Nitro_TIME()
@@ -71,7 +70,7 @@ public class _GUI_Panel_PowerUpTimer : MonoBehaviour
 			bar.pixelInset = pixelInset;
 			// Pixels to remove per unit of NITRO_TIME, so the bar reaches zero as the timer does.
 			// Example: a 200 px bar and a max of 10 gives 20 px per second.
-			_step = (float)bar.pixelInset.width / (float)_GameManager.NITRO_TIME;
+			_step = bar.pixelInset.width / _GameManager.NITRO_TIME;
 			base.animation.Play("PowerUpTimerPanel_in");
 			// Marks which boost this panel shows: 1 nitro, 2 double score, 3 magnet, 0 free.
 			_AVAILABLE = 1;
@@ -80,7 +79,7 @@ public class _GUI_Panel_PowerUpTimer : MonoBehaviour
 			while (_GameManager.NITRO_TIME > 0)
 			{
 				Rect pixelInset2 = bar.pixelInset;
-				pixelInset2.width = (float)bar.pixelInset.width - _step * Time.deltaTime;
+				pixelInset2.width = bar.pixelInset.width - _step * Time.deltaTime;
 				bar.pixelInset = pixelInset2;
 				if (_GameManager.NITRO_TIME < 1)
 				{
@@ -120,13 +119,13 @@ public class _GUI_Panel_PowerUpTimer : MonoBehaviour
 			Rect pixelInset = bar.pixelInset;
 			pixelInset.width = _width;
 			bar.pixelInset = pixelInset;
-			_step = (float)bar.pixelInset.width / (float)_GameManager.X2_TIME;
+			_step = bar.pixelInset.width / _GameManager.X2_TIME;
 			base.animation.Play("PowerUpTimerPanel_in");
 			_AVAILABLE = 2;
 			while (_GameManager.X2_TIME > 0)
 			{
 				Rect pixelInset2 = bar.pixelInset;
-				pixelInset2.width = (float)bar.pixelInset.width - _step * Time.deltaTime;
+				pixelInset2.width = bar.pixelInset.width - _step * Time.deltaTime;
 				bar.pixelInset = pixelInset2;
 				yield return null;
 			}
@@ -159,13 +158,13 @@ public class _GUI_Panel_PowerUpTimer : MonoBehaviour
 			Rect pixelInset = bar.pixelInset;
 			pixelInset.width = _width;
 			bar.pixelInset = pixelInset;
-			_step = (float)bar.pixelInset.width / (float)_GameManager.MAGNET_TIME;
+			_step = bar.pixelInset.width / _GameManager.MAGNET_TIME;
 			base.animation.Play("PowerUpTimerPanel_in");
 			_AVAILABLE = 3;
 			while (_GameManager.MAGNET_TIME > 0)
 			{
 				Rect pixelInset2 = bar.pixelInset;
-				pixelInset2.width = (float)bar.pixelInset.width - _step * Time.deltaTime;
+				pixelInset2.width = bar.pixelInset.width - _step * Time.deltaTime;
 				bar.pixelInset = pixelInset2;
 				yield return null;
 			}
