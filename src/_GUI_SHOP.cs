@@ -231,8 +231,6 @@ public class _GUI_SHOP : MonoBehaviour{
 	//###########################################################################################################
 	void Update () {
 		//-----------------------------
-		bool _visible = true;
-		//-----------------------------
 		if( _GameManager.MsgBox._visible == false ){
 			//-----------------------------				
 			//BUTTONS - MOBILE
@@ -348,7 +346,7 @@ public class _GUI_SHOP : MonoBehaviour{
 				StartCoroutine(openSubPanel(5));
 			}
 			//ITEMS -------------------------------------
-			if(ITEMS.gameObject.active == _visible){
+			if(ITEMS.gameObject.active){
 				if(Input.GetKeyDown("a"))			
 					StartCoroutine(buy_ITEM(1));
 				if(Input.GetKeyDown("b"))								
@@ -359,7 +357,7 @@ public class _GUI_SHOP : MonoBehaviour{
 					StartCoroutine(buy_ITEM(4));				
 			}
 			//MOST WANTED -------------------------------
-			if(MOSTWANTED.gameObject.active == _visible){
+			if(MOSTWANTED.gameObject.active){
 				if(Input.GetKeyDown("a"))							
 					StartCoroutine(buy_MOSTWANTED(1));
 				if(Input.GetKeyDown("b"))						
@@ -370,7 +368,7 @@ public class _GUI_SHOP : MonoBehaviour{
 					StartCoroutine(buy_MOSTWANTED(4));
 			}
 			//UPGRADES ------------------------------------
-			if(UPGRADES.gameObject.active == _visible){
+			if(UPGRADES.gameObject.active){
 				if(Input.GetKeyDown("a"))							
 					StartCoroutine(buy_UPGRADE(1));
 				if(Input.GetKeyDown("b"))						
@@ -381,7 +379,7 @@ public class _GUI_SHOP : MonoBehaviour{
 					StartCoroutine(buy_UPGRADE(4));
 			}
 			//GIFT ----------------------------------------
-			if(GIFT.gameObject.active == _visible){
+			if(GIFT.gameObject.active){
 				if(Input.GetKeyDown("a"))							
 					StartCoroutine(get_GIFT(1));
 				if(Input.GetKeyDown("b"))						
@@ -392,7 +390,7 @@ public class _GUI_SHOP : MonoBehaviour{
 					StartCoroutine(get_GIFT(4));
 			}
 			//STORE ---------------------------------------
-			if(STORE.gameObject.active == _visible){
+			if(STORE.gameObject.active){
 				if(Input.GetKeyDown("a"))									
 					StartCoroutine(buy_IAP(1,false));
 				if(Input.GetKeyDown("b"))								
@@ -411,7 +409,7 @@ public class _GUI_SHOP : MonoBehaviour{
 		ITEMS_item2_have.text = _GameManager.REPAIR_TIMES.ToString();
 		ITEMS_item3_price.enabled = _GameManager.CASH_DOUBLER == 1;
 		ITEMS_item3_icon_money.enabled = _GameManager.CASH_DOUBLER == 1;
-		ITEMS_item3_icon_checked.enabled = _GameManager.CASH_DOUBLER == 1 ? false : true;
+		ITEMS_item3_icon_checked.enabled = _GameManager.CASH_DOUBLER != 1;
 		ITEMS_item4_have.text = _GameManager.X5_MULTIPLIER != 1 ? "1" : "0";
 	}
 	
@@ -419,16 +417,16 @@ public class _GUI_SHOP : MonoBehaviour{
 		//MOST WANTED ------------------------
 		MOSTWANTED_item1_price.enabled = _GameManager.MOSTWANTED > 4;
 		MOSTWANTED_item1_icon_money.enabled = _GameManager.MOSTWANTED > 4;
-		MOSTWANTED_item1_icon_checked.enabled = _GameManager.MOSTWANTED <= 4 ? true : false;
+		MOSTWANTED_item1_icon_checked.enabled = _GameManager.MOSTWANTED <= 4;
 		MOSTWANTED_item2_price.enabled = _GameManager.MOSTWANTED > 3;
 		MOSTWANTED_item2_icon_money.enabled = _GameManager.MOSTWANTED > 3;
-		MOSTWANTED_item2_icon_checked.enabled = _GameManager.MOSTWANTED <= 3 ? true : false;
+		MOSTWANTED_item2_icon_checked.enabled = _GameManager.MOSTWANTED <= 3;
 		MOSTWANTED_item3_price.enabled = _GameManager.MOSTWANTED > 2;
 		MOSTWANTED_item3_icon_money.enabled = _GameManager.MOSTWANTED > 2;
-		MOSTWANTED_item3_icon_checked.enabled = _GameManager.MOSTWANTED <= 2 ? true : false;
+		MOSTWANTED_item3_icon_checked.enabled = _GameManager.MOSTWANTED <= 2;
 		MOSTWANTED_item4_price.enabled = _GameManager.MOSTWANTED > 1;
 		MOSTWANTED_item4_icon_money.enabled = _GameManager.MOSTWANTED > 1;
-		MOSTWANTED_item4_icon_checked.enabled = _GameManager.MOSTWANTED <= 1 ? true : false;
+		MOSTWANTED_item4_icon_checked.enabled = _GameManager.MOSTWANTED <= 1;
 	}
 	
 	public void fill_SHOP_UPGRADES(){			
@@ -495,7 +493,7 @@ public class _GUI_SHOP : MonoBehaviour{
 		STORE_item4_price.text = _GameManager.TIER_20;
 		STORE_item5_price.text = _GameManager.TIER_2;
 		STORE_item5_price.enabled = _GameManager.ADS_AVAILABLE;
-		STORE_item5_checked.enabled = _GameManager.ADS_AVAILABLE ? false : true;
+		STORE_item5_checked.enabled = !_GameManager.ADS_AVAILABLE;
 	}
 	
 	//###########################################################################################################
@@ -554,28 +552,27 @@ public class _GUI_SHOP : MonoBehaviour{
 	// CHECKS THE GAMEOBJECT PARENT
 	//###########################################################################################################	
 	public void checkParent(){		
-		bool _active = true;
 		//--------------------------------------
 		if(_GameManager.GUI_Window_GameOver != null)
-		if(_GameManager.GUI_Window_GameOver.active == _active){
+		if(_GameManager.GUI_Window_GameOver.active){
 			thisParent = _GameManager.GUI_Window_GameOver;
 			_GameManager.GUI_Window_GameOver.SetActiveRecursively(false);
 		}
 		//--------------------------------------
 		if(_GameManager.GUI_Window_Paused != null)
-		if(_GameManager.GUI_Window_Paused.active == _active){
+		if(_GameManager.GUI_Window_Paused.active){
 			thisParent = _GameManager.GUI_Window_Paused;
 			_GameManager.GUI_Window_Paused.SetActiveRecursively(false);
 		}
 		//--------------------------------------
 		if(_GameManager.GUI_Window_HOME != null)
-		if(_GameManager.GUI_Window_HOME.active == _active){
+		if(_GameManager.GUI_Window_HOME.active){
 			thisParent = _GameManager.GUI_Window_HOME;
 			_GameManager.GUI_Window_HOME.SetActiveRecursively(false);
 		}
 		//--------------------------------------
 		if(_GameManager.GUI_Window_CARSHOP != null)
-		if(_GameManager.GUI_Window_CARSHOP.active == _active){
+		if(_GameManager.GUI_Window_CARSHOP.active){
 			thisParent = _GameManager.GUI_Window_CARSHOP;
 			_GameManager.GUI_Window_CARSHOP.SetActiveRecursively(false);
 		}
@@ -618,22 +615,19 @@ public class _GUI_SHOP : MonoBehaviour{
 	// BUY ITEM
 	//###########################################################################################################	
 	public IEnumerator buy_ITEM(int item){
-		bool _visible = true;
 		//------------------------------------		
-		if(ITEMS.gameObject.active == _visible){
+		if(ITEMS.gameObject.active){
 			//--------------------------------
 			int price = 0;
 			//--------------------------------
 			if(item == 1){//NITRO
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = ITEMS_item1_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				ITEMS_item1_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = ITEMS_item1_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				ITEMS_item1_touch.color = _color;	
 				//--------------------------------
 				if(_GameManager.NITRO_TIMES < 9){
@@ -664,14 +658,12 @@ public class _GUI_SHOP : MonoBehaviour{
 			//--------------------------------
 			if(item == 2){//REPAIR
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = ITEMS_item2_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				ITEMS_item2_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = ITEMS_item2_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				ITEMS_item2_touch.color = _color;	
 				//--------------------------------
 				if(_GameManager.REPAIR_TIMES < 9){
@@ -703,14 +695,12 @@ public class _GUI_SHOP : MonoBehaviour{
 			//--------------------------------
 			if(item == 3){//DOUBLE_MONEY
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = ITEMS_item3_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				ITEMS_item3_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = ITEMS_item3_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				ITEMS_item3_touch.color = _color;	
 				//--------------------------------
 				if(_GameManager.CASH_DOUBLER == 1){
@@ -736,14 +726,12 @@ public class _GUI_SHOP : MonoBehaviour{
 			//--------------------------------
 			if(item == 4){//x5_MULTIPLIER
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = ITEMS_item4_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				ITEMS_item4_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = ITEMS_item4_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				ITEMS_item4_touch.color = _color;	
 				//--------------------------------
 				if(_GameManager.X5_MULTIPLIER == 1){
@@ -780,23 +768,20 @@ public class _GUI_SHOP : MonoBehaviour{
 	// MOST WANTED
 	//###########################################################################################################	
 	public IEnumerator buy_MOSTWANTED(int item){
-		bool _visible = true;
 		//------------------------------------		
-		if(MOSTWANTED.gameObject.active == _visible){
+		if(MOSTWANTED.gameObject.active){
 
 			int price = 20000;
 			//--------------------------------4 > 5
 			if(item == 1){
 				if(_GameManager.MOSTWANTED == 5){
 					//--------------------------------
-					float _opacity = 0.35f;
 					Color _color = MOSTWANTED_item1_touch.color;
-					_color.a = _opacity;
+					_color.a = 0.35f;
 					MOSTWANTED_item1_touch.color = _color;
 					yield return new WaitForSeconds (0.1f);			
-					int _opacity2 = 0;
 					_color = MOSTWANTED_item1_touch.color;
-					_color.a = _opacity2;
+					_color.a = 0;
 					MOSTWANTED_item1_touch.color = _color;	
 					//--------------------------------
 					if(_GameManager.gameMONEY >= price){
@@ -832,14 +817,12 @@ public class _GUI_SHOP : MonoBehaviour{
 			
 				if(_GameManager.MOSTWANTED == 4){
 					//--------------------------------
-					float _opacity = 0.35f;
 					Color _color = MOSTWANTED_item2_touch.color;
-					_color.a = _opacity;
+					_color.a = 0.35f;
 					MOSTWANTED_item2_touch.color = _color;
 					yield return new WaitForSeconds (0.1f);			
-					int _opacity2 = 0;
 					_color = MOSTWANTED_item2_touch.color;
-					_color.a = _opacity2;
+					_color.a = 0;
 					MOSTWANTED_item2_touch.color = _color;	
 					//--------------------------------
 					if(_GameManager.gameMONEY >= price){
@@ -873,14 +856,12 @@ public class _GUI_SHOP : MonoBehaviour{
 			
 				if(_GameManager.MOSTWANTED == 3){
 					//--------------------------------
-					float _opacity = 0.35f;
 					Color _color = MOSTWANTED_item3_touch.color;
-					_color.a = _opacity;
+					_color.a = 0.35f;
 					MOSTWANTED_item3_touch.color = _color;
 					yield return new WaitForSeconds (0.1f);			
-					int _opacity2 = 0;
 					_color = MOSTWANTED_item3_touch.color;
-					_color.a = _opacity2;
+					_color.a = 0;
 					MOSTWANTED_item3_touch.color = _color;	
 					//--------------------------------
 					if(_GameManager.gameMONEY >= price){
@@ -914,14 +895,12 @@ public class _GUI_SHOP : MonoBehaviour{
 			
 				if(_GameManager.MOSTWANTED == 2){
 					//--------------------------------
-					float _opacity = 0.35f;
 					Color _color = MOSTWANTED_item4_touch.color;
-					_color.a = _opacity;
+					_color.a = 0.35f;
 					MOSTWANTED_item4_touch.color = _color;
 					yield return new WaitForSeconds (0.1f);			
-					int _opacity2 = 0;
 					_color = MOSTWANTED_item4_touch.color;
-					_color.a = _opacity2;
+					_color.a = 0;
 					MOSTWANTED_item4_touch.color = _color;	
 					//--------------------------------
 					if(_GameManager.gameMONEY >= price){
@@ -960,22 +939,19 @@ public class _GUI_SHOP : MonoBehaviour{
 	// UPGRADES
 	//###########################################################################################################	
 	public IEnumerator buy_UPGRADE(int item){
-			bool _visible = true;
 		//------------------------------------		
-		if(UPGRADES.gameObject.active == _visible){
+		if(UPGRADES.gameObject.active){
 			//--------------------------------
 			int price = 0;
 			//--------------------------------
 			if(item == 1 && _GameManager.NITRO_TIME_MAX < 30){
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = UPGRADES_item1_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				UPGRADES_item1_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = UPGRADES_item1_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				UPGRADES_item1_touch.color = _color;	
 				//--------------------------------
 				price = getPowerupPrice((int)_GameManager.NITRO_TIME_MAX);
@@ -1000,14 +976,12 @@ public class _GUI_SHOP : MonoBehaviour{
 			//--------------------------------
 			if(item == 2 && _GameManager.MAGNET_TIME_MAX < 30){
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = UPGRADES_item2_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				UPGRADES_item2_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = UPGRADES_item2_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				UPGRADES_item2_touch.color = _color;	
 				//--------------------------------
 				price = getPowerupPrice((int)_GameManager.MAGNET_TIME_MAX);
@@ -1032,14 +1006,12 @@ public class _GUI_SHOP : MonoBehaviour{
 			//--------------------------------
 			if(item == 3 && _GameManager.X2_TIME_MAX < 30){
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = UPGRADES_item3_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				UPGRADES_item3_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = UPGRADES_item3_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				UPGRADES_item3_touch.color = _color;	
 				//--------------------------------
 				price = getPowerupPrice((int)_GameManager.X2_TIME_MAX);
@@ -1064,14 +1036,12 @@ public class _GUI_SHOP : MonoBehaviour{
 			//--------------------------------
 			if(item == 4 && _GameManager.GASOLINE_MAX < 55){
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = UPGRADES_item4_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				UPGRADES_item4_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = UPGRADES_item4_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				UPGRADES_item4_touch.color = _color;	
 				//--------------------------------
 				price = getGasolinePrice((int)_GameManager.GASOLINE_MAX);
@@ -1102,25 +1072,22 @@ public class _GUI_SHOP : MonoBehaviour{
 	// GET GIFT
 	//###########################################################################################################	
 	public IEnumerator get_GIFT(int item){
-		bool _visible = true;
 		//------------------------------------		
-		if(GIFT.gameObject.active == _visible){
+		if(GIFT.gameObject.active){
 			//-----------------------------		
 			//WEBSITE -----------------------------
 			if(item == 1 && !_GameManager.GIFT_PriviNorSite){
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = GIFT_item1_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				GIFT_item1_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = GIFT_item1_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				GIFT_item1_touch.color = _color;
 				//--------------------------------
 				yield return StartCoroutine(checkConnection("http://www.studio.example/busted/score.aspx"));
-				if(CONNECTION == _visible){
+				if(CONNECTION){
 					Application.OpenURL("http://www.studio.example");
 					yield return new WaitForSeconds (0.6f);
 					_GameManager.effectManager.powerUp_MoneyPack(); 
@@ -1133,18 +1100,16 @@ public class _GUI_SHOP : MonoBehaviour{
 			//FACEBOOK -----------------------------
 			if(item == 2 && !_GameManager.GIFT_FacebookLike){
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = GIFT_item2_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				GIFT_item2_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = GIFT_item2_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				GIFT_item2_touch.color = _color;	
 				//--------------------------------
 				yield return StartCoroutine(checkConnection("http://graph.facebook.com/4"));
-				if(CONNECTION == _visible){
+				if(CONNECTION){
 					Application.OpenURL("http://www.facebook.example/playBUSTED");
 					yield return new WaitForSeconds (0.6f);
 					_GameManager.effectManager.powerUp_MoneyPack(); 
@@ -1157,18 +1122,16 @@ public class _GUI_SHOP : MonoBehaviour{
 			//TWITTER -----------------------------
 			if(item == 3 && !_GameManager.GIFT_TwitterFollow){
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = GIFT_item3_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				GIFT_item3_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = GIFT_item3_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				GIFT_item3_touch.color = _color;		
 				//--------------------------------
 				yield return StartCoroutine(checkConnection("http://www.twitter.com/"));
-				if(CONNECTION == _visible){
+				if(CONNECTION){
 					Application.OpenURL("https://twitter.example/playBUSTED");
 					yield return new WaitForSeconds (0.6f);
 					_GameManager.effectManager.powerUp_MoneyPack(); 
@@ -1181,18 +1144,16 @@ public class _GUI_SHOP : MonoBehaviour{
 			//YOUTUBE -----------------------------
 			if(item == 4 && !_GameManager.GIFT_YoutubeSubscribe){
 				//--------------------------------
-				float _opacity = 0.35f;
 				Color _color = GIFT_item4_touch.color;
-				_color.a = _opacity;
+				_color.a = 0.35f;
 				GIFT_item4_touch.color = _color;
 				yield return new WaitForSeconds (0.1f);			
-				int _opacity2 = 0;
 				_color = GIFT_item4_touch.color;
-				_color.a = _opacity2;
+				_color.a = 0;
 				GIFT_item4_touch.color = _color;	
 				//--------------------------------
 				yield return StartCoroutine(checkConnection("http://www.youtube.example/studiochannel"));
-				if(CONNECTION == _visible){
+				if(CONNECTION){
 					Application.OpenURL("http://www.youtube.example/studiochannel");
 					yield return new WaitForSeconds (0.6f);
 					_GameManager.effectManager.powerUp_MoneyPack(); 
@@ -1251,9 +1212,8 @@ public class _GUI_SHOP : MonoBehaviour{
 	// BUY MONEY	
 	//###########################################################################################################
 	public IEnumerator buy_IAP(int item, bool suggestion){
-		bool _visible = true;
 		//------------------------------------		
-		if(STORE.gameObject.active == _visible || suggestion == _visible){
+		if(STORE.gameObject.active || suggestion){
 			//-----------------		
 			int item_code = 0;
 			//-----------------		
@@ -1261,14 +1221,12 @@ public class _GUI_SHOP : MonoBehaviour{
 				//------------------------	
 				if(item == 1 && !_buttonPressed){
 					//-----------------
-					float _opacity = 0.35f;
 					Color _color = STORE_item1_touch.color;
-					_color.a = _opacity;
+					_color.a = 0.35f;
 					STORE_item1_touch.color = _color;
 					yield return new WaitForSeconds (0.2f);			
-					int _opacity2 = 0;
 					_color = STORE_item1_touch.color;
-					_color.a = _opacity2;
+					_color.a = 0;
 					STORE_item1_touch.color = _color;	
 					//-----------------
 					item_code = 10000;
@@ -1276,14 +1234,12 @@ public class _GUI_SHOP : MonoBehaviour{
 				//------------------------	
 				if(item == 2 && !_buttonPressed){
 					//-----------------
-					float _opacity = 0.35f;
 					Color _color = STORE_item2_touch.color;
-					_color.a = _opacity;
+					_color.a = 0.35f;
 					STORE_item2_touch.color = _color;
 					yield return new WaitForSeconds (0.2f);			
-					int _opacity2 = 0;
 					_color = STORE_item2_touch.color;
-					_color.a = _opacity2;
+					_color.a = 0;
 					STORE_item2_touch.color = _color;	
 					//-----------------
 					item_code = 40000;
@@ -1291,14 +1247,12 @@ public class _GUI_SHOP : MonoBehaviour{
 				//------------------------	
 				if(item == 3 && !_buttonPressed){
 					//-----------------
-					float _opacity = 0.35f;
 					Color _color = STORE_item3_touch.color;
-					_color.a = _opacity;
+					_color.a = 0.35f;
 					STORE_item3_touch.color = _color;
 					yield return new WaitForSeconds (0.2f);			
-					int _opacity2 = 0;
 					_color = STORE_item3_touch.color;
-					_color.a = _opacity2;
+					_color.a = 0;
 					STORE_item3_touch.color = _color;	
 					//-----------------
 					item_code = 80000;
@@ -1306,14 +1260,12 @@ public class _GUI_SHOP : MonoBehaviour{
 				//------------------------	
 				if(item == 4 && !_buttonPressed){
 					//-----------------
-					float _opacity = 0.35f;
 					Color _color = STORE_item4_touch.color;
-					_color.a = _opacity;
+					_color.a = 0.35f;
 					STORE_item4_touch.color = _color;
 					yield return new WaitForSeconds (0.2f);			
-					int _opacity2 = 0;
 					_color = STORE_item4_touch.color;
-					_color.a = _opacity2;
+					_color.a = 0;
 					STORE_item4_touch.color = _color;	
 					//-----------------
 					item_code = 500000;
