@@ -48,7 +48,6 @@ public class _GUI_CONFIG : MonoBehaviour
 		item4_touch = transform.FindChild("ITEM_4/item_touch").guiTexture as GUITexture;
 		item4_name = transform.FindChild("ITEM_4/item_name").guiText as GUIText;
 		item4_desc = transform.FindChild("ITEM_4/item_desc").guiText as GUIText;
-		return;
 	}
 
 	public virtual void OnEnable ()
@@ -67,7 +66,6 @@ public class _GUI_CONFIG : MonoBehaviour
 		// The version label is looked up on every enable, not cached in Awake.
 		appVersion = transform.FindChild("_appVersion").guiText;
 		appVersion.text = "Contoso Games Busted HD v"+_GameManager.VERSION;
-		return;
 	}
 
 	public virtual void OnDisable ()
@@ -77,7 +75,6 @@ public class _GUI_CONFIG : MonoBehaviour
 		if(button_close != null) button_close.color = new Color(0.5f,0.5f,0.5f,0.5f);//alfa
 		// Reactivates the window that checkParent hid; if none was active, nothing is restored.
 		if(thisParent != null) thisParent.SetActiveRecursively(true);
-		return;
 	}
 	
 	public virtual void Update ()
@@ -117,7 +114,6 @@ public class _GUI_CONFIG : MonoBehaviour
 	
 	public virtual IEnumerator option (int item)
 	{
-		bool adf = true;
 		// Each option flashes its touch area at 0.35 alpha for 0.2 seconds, then sets it fully
 		// transparent before acting.
 		if(item == 1){
@@ -147,7 +143,7 @@ public class _GUI_CONFIG : MonoBehaviour
 			// The site opens only if a request to it returns without error; the result comes back
 			// through CONNECTION.
 			yield return StartCoroutine(checkConnection("http://www.contosogames.example"));
-			if(CONNECTION == adf){
+			if(CONNECTION){
 				Application.OpenURL("http://www.contosogames.example");
 			}else{
 				_GameManager.MsgBox.alertConnectionError("Contoso Games");
@@ -204,31 +200,28 @@ public class _GUI_CONFIG : MonoBehaviour
 		_GameManager.GAMECENTER.reset();//Reset Gamecenter
 		if(_GameManager.language == 0) StartCoroutine(_GameManager.MsgBox.Alert("Reset","O jogo foi resetado!"));
 		else StartCoroutine(_GameManager.MsgBox.Alert("Reset","The game was reset!"));
-		return;
 	}
 
 	public virtual void checkParent ()
 	{
-		bool b = true;
 		// Checked in this order; if several windows are active, all are hidden, but only the last
 		// one matched is restored.
-		if(_GameManager.GUI_Window_GameOver != null && _GameManager.GUI_Window_GameOver.active == b){
+		if(_GameManager.GUI_Window_GameOver != null && _GameManager.GUI_Window_GameOver.active){
 			thisParent = _GameManager.GUI_Window_GameOver;
-			_GameManager.GUI_Window_GameOver.SetActiveRecursively(b==false);
+			_GameManager.GUI_Window_GameOver.SetActiveRecursively(false);
 		}
-		if(_GameManager.GUI_Window_Paused != null && _GameManager.GUI_Window_Paused.active == b){
+		if(_GameManager.GUI_Window_Paused != null && _GameManager.GUI_Window_Paused.active){
 			thisParent = _GameManager.GUI_Window_Paused;
-			_GameManager.GUI_Window_Paused.SetActiveRecursively(b==false);
+			_GameManager.GUI_Window_Paused.SetActiveRecursively(false);
 		}
-		if(_GameManager.GUI_Window_HOME != null && _GameManager.GUI_Window_HOME.active == b){
+		if(_GameManager.GUI_Window_HOME != null && _GameManager.GUI_Window_HOME.active){
 			thisParent = _GameManager.GUI_Window_HOME;
-			_GameManager.GUI_Window_HOME.SetActiveRecursively(b==false);
+			_GameManager.GUI_Window_HOME.SetActiveRecursively(false);
 		}
-		if(_GameManager.GUI_Window_CARSHOP != null && _GameManager.GUI_Window_CARSHOP.active == b){
+		if(_GameManager.GUI_Window_CARSHOP != null && _GameManager.GUI_Window_CARSHOP.active){
 			thisParent = _GameManager.GUI_Window_CARSHOP;
-			_GameManager.GUI_Window_CARSHOP.SetActiveRecursively(b==false);
+			_GameManager.GUI_Window_CARSHOP.SetActiveRecursively(false);
 		}
-		return;
 	}
 	
 	public virtual IEnumerator Close ()
