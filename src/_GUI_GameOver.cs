@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class _GUI_GameOver : UnityEngine.MonoBehaviour
@@ -43,7 +42,6 @@ public virtual void Awake() {
 public virtual void OnDisable() => _buttonPressed = false;
 
 public virtual void OnEnable() {
-    bool _true = true;
     this.StartCoroutine_Auto(_GameManager.effectManager.playWindowShow());
     _GameManager.GUI_MainPanel.SetActiveRecursively(false);
     GUI_NewHighScore.gameObject.SetActiveRecursively(false);
@@ -66,19 +64,19 @@ public virtual void OnEnable() {
     // only Most_Wanted_4 now.
     if (!_GameManager.GAMECENTER.ACH_The_Most_Wanted
      && _GameManager.currentLevelDistance >= 50000
-     && _GameManager.GAMECENTER.ACH_Most_Wanted_2 == _true) {
+     && _GameManager.GAMECENTER.ACH_Most_Wanted_2) {
         _GameManager.GAMECENTER.ACH_The_Most_Wanted = true;
         _GameManager.GUI_Window_Achievements.SetActiveRecursively(true);
     }
     if (!_GameManager.GAMECENTER.ACH_Most_Wanted_2
      && _GameManager.currentLevelDistance >= 40000
-     && _GameManager.GAMECENTER.ACH_Most_Wanted_3 == _true) {
+     && _GameManager.GAMECENTER.ACH_Most_Wanted_3) {
         _GameManager.GAMECENTER.ACH_Most_Wanted_2 = true;
         _GameManager.GUI_Window_Achievements.SetActiveRecursively(true);
     }
     if (!_GameManager.GAMECENTER.ACH_Most_Wanted_3
      && _GameManager.currentLevelDistance >= 30000
-     && _GameManager.GAMECENTER.ACH_Most_Wanted_4 == _true) {
+     && _GameManager.GAMECENTER.ACH_Most_Wanted_4) {
         _GameManager.GAMECENTER.ACH_Most_Wanted_3 = true;
         _GameManager.GUI_Window_Achievements.SetActiveRecursively(true);
     }
@@ -286,7 +284,6 @@ public virtual System.Collections.IEnumerator toShop() {
 }
 
 public virtual System.Collections.IEnumerator playAgain() {
-    bool _true = true;
     if (! _buttonPressed) {
         _buttonPressed = true;
         _GameManager.effectManager.playButtonTouch();
@@ -296,7 +293,7 @@ public virtual System.Collections.IEnumerator playAgain() {
         // A replay can be asked for during the count-up; this waits until Calculate is done (or
         // payBail has finished) so the count-up and the bail animation do not overlap.
         while (true) {
-            if (_scoreCalculation_Done == _true) {
+            if (_scoreCalculation_Done) {
                 if (! _payBailOnce)
                     yield return this.StartCoroutine_Auto(payBail());
                 this.StartCoroutine_Auto(loadNextLevel());

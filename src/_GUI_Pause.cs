@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -146,7 +145,7 @@ public class _GUI_Pause : MonoBehaviour
 		Vector3 position;
 		// The bounds are exclusive, so a player exactly on a lane edge such as -8 is not moved,
 		// and neither is one outside -12..12.
-		if (!(_GameManager.PLAYER.transform.position.x <= -12f) && !(_GameManager.PLAYER.transform.position.x >= -8f))
+		if (_GameManager.PLAYER.transform.position.x > -12f && _GameManager.PLAYER.transform.position.x < -8f)
 		{
 			position = _GameManager.PLAYER.transform.position;
 			position.x = -10f;
@@ -155,35 +154,35 @@ public class _GUI_Pause : MonoBehaviour
 		}
 		// The checks run in order on the position just written, but each centre sits inside its
 		// own lane, so a player is snapped at most once.
-		if (!(_GameManager.PLAYER.transform.position.x <= -8f) && !(_GameManager.PLAYER.transform.position.x >= -4f))
+		if (_GameManager.PLAYER.transform.position.x > -8f && _GameManager.PLAYER.transform.position.x < -4f)
 		{
 			position = _GameManager.PLAYER.transform.position;
 			position.x = -6f;
 			_GameManager.PLAYER.transform.position = position;
 			_GameManager.currentPlayerZone = 1;
 		}
-		if (!(_GameManager.PLAYER.transform.position.x <= -4f) && !(_GameManager.PLAYER.transform.position.x >= 0f))
+		if (_GameManager.PLAYER.transform.position.x > -4f && _GameManager.PLAYER.transform.position.x < 0f)
 		{
 			position = _GameManager.PLAYER.transform.position;
 			position.x = -2f;
 			_GameManager.PLAYER.transform.position = position;
 			_GameManager.currentPlayerZone = 2;
 		}
-		if (!(_GameManager.PLAYER.transform.position.x <= 0f) && !(_GameManager.PLAYER.transform.position.x >= 4f))
+		if (_GameManager.PLAYER.transform.position.x > 0f && _GameManager.PLAYER.transform.position.x < 4f)
 		{
 			position = _GameManager.PLAYER.transform.position;
 			position.x = 2f;
 			_GameManager.PLAYER.transform.position = position;
 			_GameManager.currentPlayerZone = 3;
 		}
-		if (!(_GameManager.PLAYER.transform.position.x <= 4f) && !(_GameManager.PLAYER.transform.position.x >= 8f))
+		if (_GameManager.PLAYER.transform.position.x > 4f && _GameManager.PLAYER.transform.position.x < 8f)
 		{
 			position = _GameManager.PLAYER.transform.position;
 			position.x = 6f;
 			_GameManager.PLAYER.transform.position = position;
 			_GameManager.currentPlayerZone = 4;
 		}
-		if (!(_GameManager.PLAYER.transform.position.x <= 8f) && !(_GameManager.PLAYER.transform.position.x >= 12f))
+		if (_GameManager.PLAYER.transform.position.x > 8f && _GameManager.PLAYER.transform.position.x < 12f)
 		{
 			position = _GameManager.PLAYER.transform.position;
 			position.x = 10f;
