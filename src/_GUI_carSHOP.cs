@@ -99,9 +99,9 @@ public class _GUI_carSHOP : MonoBehaviour
 		// The material path is "Player/Materials/PLAYER_CAR_" + name + "_" + color. For example, a
 		// car named X in color red loads PLAYER_CAR_X_red. changeColor builds the same path, so
 		// both must stay in step with the asset names.
-		_car1.renderer.material = Resources.Load(((("Player/Materials/PLAYER_CAR_" + _GameManager.CAR1_NAME) + "_")) + _GameManager.CAR1_COLOR) as Material;
-		_car2.renderer.material = Resources.Load(((("Player/Materials/PLAYER_CAR_" + _GameManager.CAR2_NAME) + "_")) + _GameManager.CAR2_COLOR) as Material;
-		_car3.renderer.material = Resources.Load(((("Player/Materials/PLAYER_CAR_" + _GameManager.CAR3_NAME) + "_")) + _GameManager.CAR3_COLOR) as Material;
+		_car1.renderer.material = Resources.Load("Player/Materials/PLAYER_CAR_" + _GameManager.CAR1_NAME + "_" + _GameManager.CAR1_COLOR) as Material;
+		_car2.renderer.material = Resources.Load("Player/Materials/PLAYER_CAR_" + _GameManager.CAR2_NAME + "_" + _GameManager.CAR2_COLOR) as Material;
+		_car3.renderer.material = Resources.Load("Player/Materials/PLAYER_CAR_" + _GameManager.CAR3_NAME + "_" + _GameManager.CAR3_COLOR) as Material;
 	}
 	public virtual void OnDisable()
 	{
@@ -131,10 +131,8 @@ public class _GUI_carSHOP : MonoBehaviour
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			{
-				int first = 0;
 				int count = Input.touchCount;
-				int a = first;
-				for (; a < count; a++)
+				for (int a = 0; a < count; a++)
 				{
 					currentTouch = Input.touches[a];
 					if(currentTouch.phase == TouchPhase.Began)
@@ -143,7 +141,7 @@ public class _GUI_carSHOP : MonoBehaviour
 						touching = 1;
 						// A tap goes either to the main buttons or to the palette, chosen by the
 						// palette's state at the start of this touch.
-						if(!(COLORS.gameObject.active))
+						if(!COLORS.gameObject.active)
 						{
 							if(GUI_button_Paint.HitTest(currentTouch.position))
 							{
@@ -161,51 +159,51 @@ public class _GUI_carSHOP : MonoBehaviour
 						// This is a separate check, not an else. If showColors activates the
 						// palette during this same touch loop, a later touch in this frame is
 						// routed to the palette.
-						if(COLORS.gameObject.active == true)
+						if(COLORS.gameObject.active)
 						{
 							if(COLORS_bClose.HitTest(currentTouch.position))
 							{
 								StartCoroutine(closeColors());
 							}
 							// Only slots switched on by loadGUICarColors take taps.
-							if(color1.active == true && color1.HitTest(currentTouch.position))
+							if(color1.active && color1.HitTest(currentTouch.position))
 							{
 								StartCoroutine(changeColor(1));
 							}
-							if(color2.active == true && color2.HitTest(currentTouch.position))
+							if(color2.active && color2.HitTest(currentTouch.position))
 							{
 								StartCoroutine(changeColor(2));
 							}
-							if(color3.active == true && color3.HitTest(currentTouch.position))
+							if(color3.active && color3.HitTest(currentTouch.position))
 							{
 								StartCoroutine(changeColor(3));
 							}
-							if(color4.active == true && color4.HitTest(currentTouch.position))
+							if(color4.active && color4.HitTest(currentTouch.position))
 							{
 								StartCoroutine(changeColor(4));
 							}
-							if(color5.active == true && color5.HitTest(currentTouch.position))
+							if(color5.active && color5.HitTest(currentTouch.position))
 							{
 								StartCoroutine(changeColor(5));
 							}
-							if(color6.active == true && color6.HitTest(currentTouch.position))
+							if(color6.active && color6.HitTest(currentTouch.position))
 							{
 								StartCoroutine(changeColor(6));
 							}
-							if(color7.active == true && color7.HitTest(currentTouch.position))
+							if(color7.active && color7.HitTest(currentTouch.position))
 							{
 								StartCoroutine(changeColor(7));
 							}
-							if(color8.active == true && color8.HitTest(currentTouch.position))
+							if(color8.active && color8.HitTest(currentTouch.position))
 							{
 								StartCoroutine(changeColor(8));
 							}
 						}
-						if((button_Home != null) && button_Home.HitTest(currentTouch.position))
+						if(button_Home != null && button_Home.HitTest(currentTouch.position))
 						{
 							StartCoroutine(toHome());
 						}
-						if((button_Achievements != null) && button_Achievements.HitTest(currentTouch.position))
+						if(button_Achievements != null && button_Achievements.HitTest(currentTouch.position))
 						{
 							StartCoroutine(toAchievements());
 						}
@@ -222,13 +220,13 @@ public class _GUI_carSHOP : MonoBehaviour
 							// A drag of more than 60 pixels right of where the touch began selects
 							// toward CAR1. For example, a touch that begins at 100 and moves to
 							// 161 calls chooseLeft.
-							if(!(touch_began_x + 60 >= touch_moved_x))
+							if(touch_began_x + 60 < touch_moved_x)
 							{
 								touching = 0;
 								chooseLeft();
 							}
 							// A drag of more than 60 pixels to the left selects toward CAR3.
-							if(!(touch_began_x - 60 <= touch_moved_x))
+							if(touch_began_x - 60 > touch_moved_x)
 							{
 								touching = 0;
 								chooseRight();
@@ -239,7 +237,7 @@ public class _GUI_carSHOP : MonoBehaviour
 			}
 		}
 		// Keyboard shortcuts mirror the touch buttons and follow the same palette or main split.
-		if(!(COLORS.gameObject.active))
+		if(!COLORS.gameObject.active)
 		{
 			if(Input.GetKeyDown("c"))
 			{
@@ -266,41 +264,41 @@ public class _GUI_carSHOP : MonoBehaviour
 				StartCoroutine(buyCAR());
 			}
 		}
-		if(COLORS.gameObject.active == true)
+		if(COLORS.gameObject.active)
 		{
 			if(Input.GetKeyDown("q"))
 			{
 				StartCoroutine(closeColors());
 			}
-			if(color1.active == true && Input.GetKeyDown("1"))
+			if(color1.active && Input.GetKeyDown("1"))
 			{
 				StartCoroutine(changeColor(1));
 			}
-			if(color2.active == true && Input.GetKeyDown("2"))
+			if(color2.active && Input.GetKeyDown("2"))
 			{
 				StartCoroutine(changeColor(2));
 			}
-			if(color3.active == true && Input.GetKeyDown("3"))
+			if(color3.active && Input.GetKeyDown("3"))
 			{
 				StartCoroutine(changeColor(3));
 			}
-			if(color4.active == true && Input.GetKeyDown("4"))
+			if(color4.active && Input.GetKeyDown("4"))
 			{
 				StartCoroutine(changeColor(4));
 			}
-			if(color5.active == true && Input.GetKeyDown("5"))
+			if(color5.active && Input.GetKeyDown("5"))
 			{
 				StartCoroutine(changeColor(5));
 			}
-			if(color6.active == true && Input.GetKeyDown("6"))
+			if(color6.active && Input.GetKeyDown("6"))
 			{
 				StartCoroutine(changeColor(6));
 			}
-			if(color7.active == true && Input.GetKeyDown("7"))
+			if(color7.active && Input.GetKeyDown("7"))
 			{
 				StartCoroutine(changeColor(7));
 			}
-			if(color8.active == true && Input.GetKeyDown("8"))
+			if(color8.active && Input.GetKeyDown("8"))
 			{
 				StartCoroutine(changeColor(8));
 			}
@@ -321,7 +319,7 @@ public class _GUI_carSHOP : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator showColors()
 	{
-		if(!(_buttonPressed))
+		if(!_buttonPressed)
 		{
 			_buttonPressed = true;
 			Camera.main.animation.CrossFade("carshop_cameraColor", 0.4f);
@@ -353,8 +351,7 @@ public class _GUI_carSHOP : MonoBehaviour
 	/// </summary>
 	public virtual void chooseRight()
 	{
-		bool _visible = true;
-		if(!(_buttonPressed))
+		if(!_buttonPressed)
 		{
 			if(_CAMERA.transform.position.z != 0)
 			{
@@ -381,7 +378,7 @@ public class _GUI_carSHOP : MonoBehaviour
 				}
 			}
 			// If the palette is open, it is reloaded with the new car's color names.
-			if(COLORS.gameObject.active == _visible)
+			if(COLORS.gameObject.active)
 			{
 				loadGUICarColors();
 			}
@@ -392,8 +389,7 @@ public class _GUI_carSHOP : MonoBehaviour
 	/// </summary>
 	public virtual void chooseLeft()
 	{
-		bool _visible = true;
-		if(!(_buttonPressed))
+		if(!_buttonPressed)
 		{
 			if(_CAMERA.transform.position.z != 0)
 			{
@@ -418,7 +414,7 @@ public class _GUI_carSHOP : MonoBehaviour
 					checkSelectedCar();
 				}
 			}
-			if(COLORS.gameObject.active == _visible)
+			if(COLORS.gameObject.active)
 			{
 				loadGUICarColors();
 			}
@@ -444,7 +440,7 @@ public class _GUI_carSHOP : MonoBehaviour
 		{
 			_targetZ = 18;
 		}
-		if(!(_CAMERA.transform.position.z >= _targetZ))
+		if(_CAMERA.transform.position.z < _targetZ)
 		{
 			while(_CAMERA.transform.position.z < _targetZ)
 			{
@@ -456,12 +452,11 @@ public class _GUI_carSHOP : MonoBehaviour
 				_CAMERA.transform.position = stepPosition;
 				yield return null;
 			}
-			float finalZ = _targetZ;
 			var finalPosition = _CAMERA.transform.position;
-			finalPosition.z = finalZ;
+			finalPosition.z = _targetZ;
 			_CAMERA.transform.position = finalPosition;
 		}
-		if(!(_CAMERA.transform.position.z <= _targetZ))
+		if(_CAMERA.transform.position.z > _targetZ)
 		{
 			while(_CAMERA.transform.position.z > _targetZ)
 			{
@@ -471,9 +466,8 @@ public class _GUI_carSHOP : MonoBehaviour
 				_CAMERA.transform.position = stepPosition;
 				yield return null;
 			}
-			float finalZ = _targetZ;
 			var finalPosition = _CAMERA.transform.position;
-			finalPosition.z = finalZ;
+			finalPosition.z = _targetZ;
 			_CAMERA.transform.position = finalPosition;
 		}
 		// Underscores in car names are shown as spaces. For example, "Fast_Car" is shown as "Fast
@@ -513,11 +507,11 @@ public class _GUI_carSHOP : MonoBehaviour
 				// The shortfall is _price minus the current coins. For example, 16000 minus 12500
 				// shows 3500. Language 0 gets the Portuguese text and every other value gets
 				// English.
-				yield return StartCoroutine(_GameManager.MsgBox.Alert("Moedas Insuficientes!", ((("Você precisa de mais " + (_price - _GameManager.gameMONEY))) + " moedas") + "\n para poder adquirir este carro."));
+				yield return StartCoroutine(_GameManager.MsgBox.Alert("Moedas Insuficientes!", "Você precisa de mais " + (_price - _GameManager.gameMONEY) + " moedas" + "\n para poder adquirir este carro."));
 			}
 			else
 			{
-				yield return StartCoroutine(_GameManager.MsgBox.Alert("Not enough coins!", ((("You need " + (_price - _GameManager.gameMONEY))) + " more coins") + "\n to get this car."));
+				yield return StartCoroutine(_GameManager.MsgBox.Alert("Not enough coins!", "You need " + (_price - _GameManager.gameMONEY) + " more coins" + "\n to get this car."));
 			}
 		}
 	}
@@ -801,9 +795,7 @@ public class _GUI_carSHOP : MonoBehaviour
 	public virtual IEnumerator changeColor(int c)
 	{
 		{
-			int colorIndex = c;
-			int switchValue = colorIndex;
-			if(switchValue == 1)
+			if(c == 1)
 			{
 				_GameManager.CAR_COLOR = color1_name;
 				if(COLORS.gameObject.active)
@@ -813,7 +805,7 @@ public class _GUI_carSHOP : MonoBehaviour
 			}
 			else
 			{
-				if(switchValue == 2)
+				if(c == 2)
 				{
 					_GameManager.CAR_COLOR = color2_name;
 					if(COLORS.gameObject.active)
@@ -823,7 +815,7 @@ public class _GUI_carSHOP : MonoBehaviour
 				}
 				else
 				{
-					if(switchValue == 3)
+					if(c == 3)
 					{
 						_GameManager.CAR_COLOR = color3_name;
 						if(COLORS.gameObject.active)
@@ -833,7 +825,7 @@ public class _GUI_carSHOP : MonoBehaviour
 					}
 					else
 					{
-						if(switchValue == 4)
+						if(c == 4)
 						{
 							_GameManager.CAR_COLOR = color4_name;
 							if(COLORS.gameObject.active)
@@ -843,7 +835,7 @@ public class _GUI_carSHOP : MonoBehaviour
 						}
 						else
 						{
-							if(switchValue == 5)
+							if(c == 5)
 							{
 								_GameManager.CAR_COLOR = color5_name;
 								if(COLORS.gameObject.active)
@@ -853,7 +845,7 @@ public class _GUI_carSHOP : MonoBehaviour
 							}
 							else
 							{
-								if(switchValue == 6)
+								if(c == 6)
 								{
 									_GameManager.CAR_COLOR = color6_name;
 									if(COLORS.gameObject.active)
@@ -863,7 +855,7 @@ public class _GUI_carSHOP : MonoBehaviour
 								}
 								else
 								{
-									if(switchValue == 7)
+									if(c == 7)
 									{
 										_GameManager.CAR_COLOR = color7_name;
 										if(COLORS.gameObject.active)
@@ -873,7 +865,7 @@ public class _GUI_carSHOP : MonoBehaviour
 									}
 									else
 									{
-										if(switchValue == 8)
+										if(c == 8)
 										{
 											_GameManager.CAR_COLOR = color8_name;
 											if(COLORS.gameObject.active)
@@ -896,25 +888,25 @@ public class _GUI_carSHOP : MonoBehaviour
 		}
 		// Only the car whose name matches CAR_NAME is repainted, and empty names or missing
 		// transforms are skipped.
-		if(_GameManager.CAR1_NAME != string.Empty && (_car1 != null) && _GameManager.CAR_NAME == _GameManager.CAR1_NAME)
+		if(_GameManager.CAR1_NAME != string.Empty && _car1 != null && _GameManager.CAR_NAME == _GameManager.CAR1_NAME)
 		{
 			_GameManager.CAR1_COLOR = _GameManager.CAR_COLOR;
-			_car1.renderer.material = Resources.Load(((("Player/Materials/PLAYER_CAR_" + _GameManager.CAR_NAME) + "_")) + _GameManager.CAR_COLOR) as Material;
+			_car1.renderer.material = Resources.Load("Player/Materials/PLAYER_CAR_" + _GameManager.CAR_NAME + "_" + _GameManager.CAR_COLOR) as Material;
 		}
-		if(_GameManager.CAR2_NAME != string.Empty && (_car2 != null) && _GameManager.CAR_NAME == _GameManager.CAR2_NAME)
+		if(_GameManager.CAR2_NAME != string.Empty && _car2 != null && _GameManager.CAR_NAME == _GameManager.CAR2_NAME)
 		{
 			_GameManager.CAR2_COLOR = _GameManager.CAR_COLOR;
-			_car2.renderer.material = Resources.Load(((("Player/Materials/PLAYER_CAR_" + _GameManager.CAR_NAME) + "_")) + _GameManager.CAR_COLOR) as Material;
+			_car2.renderer.material = Resources.Load("Player/Materials/PLAYER_CAR_" + _GameManager.CAR_NAME + "_" + _GameManager.CAR_COLOR) as Material;
 		}
-		if(_GameManager.CAR3_NAME != string.Empty && (_car3 != null) && _GameManager.CAR_NAME == _GameManager.CAR3_NAME)
+		if(_GameManager.CAR3_NAME != string.Empty && _car3 != null && _GameManager.CAR_NAME == _GameManager.CAR3_NAME)
 		{
 			_GameManager.CAR3_COLOR = _GameManager.CAR_COLOR;
-			_car3.renderer.material = Resources.Load(((("Player/Materials/PLAYER_CAR_" + _GameManager.CAR_NAME) + "_")) + _GameManager.CAR_COLOR) as Material;
+			_car3.renderer.material = Resources.Load("Player/Materials/PLAYER_CAR_" + _GameManager.CAR_NAME + "_" + _GameManager.CAR_COLOR) as Material;
 		}
 	}
 	public virtual IEnumerator toShop()
 	{
-		if(!(_buttonPressed))
+		if(!_buttonPressed)
 		{
 			_buttonPressed = true;
 			_GameManager.effectManager.playButtonTouch();
@@ -934,7 +926,7 @@ public class _GUI_carSHOP : MonoBehaviour
 		{
 			_GameManager.chartboostManager.cacheInterstitial();
 		}
-		if(!(_buttonPressed))
+		if(!_buttonPressed)
 		{
 			_buttonPressed = true;
 			_GameManager.SaveGame();
@@ -950,7 +942,7 @@ public class _GUI_carSHOP : MonoBehaviour
 	}
 	public virtual IEnumerator toAchievements()
 	{
-		if(!(_buttonPressed))
+		if(!_buttonPressed)
 		{
 			_buttonPressed = true;
 			_GameManager.effectManager.playButtonTouch();
@@ -965,7 +957,7 @@ public class _GUI_carSHOP : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator play()
 	{
-		if(!(_buttonPressed))
+		if(!_buttonPressed)
 		{
 			_buttonPressed = true;
 			_GameManager.SaveGame();
@@ -975,7 +967,7 @@ public class _GUI_carSHOP : MonoBehaviour
 			StartCoroutine(_GameManager.fadeManager.FadeOut());
 			yield return new WaitForSeconds(0.5f);
 			_GameManager.TopMoney.Hide();
-			if(!(_GameManager.TUTORIAL))
+			if(!_GameManager.TUTORIAL)
 			{
 				Application.LoadLevel("_game");
 			}
