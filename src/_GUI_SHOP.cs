@@ -1212,8 +1212,9 @@ public class _GUI_SHOP : MonoBehaviour{
 	// BUY MONEY	
 	//###########################################################################################################
 	public IEnumerator buy_IAP(int item, bool suggestion){
+		bool _visible = true;
 		//------------------------------------		
-		if(STORE.gameObject.active || suggestion){
+		if(STORE.gameObject.active == _visible || suggestion == _visible){
 			//-----------------		
 			int item_code = 0;
 			//-----------------		
@@ -1221,12 +1222,14 @@ public class _GUI_SHOP : MonoBehaviour{
 				//------------------------	
 				if(item == 1 && !_buttonPressed){
 					//-----------------
+					float _opacity = 0.35f;
 					Color _color = STORE_item1_touch.color;
-					_color.a = 0.35f;
+					_color.a = _opacity;
 					STORE_item1_touch.color = _color;
 					yield return new WaitForSeconds (0.2f);			
+					int _opacity2 = 0;
 					_color = STORE_item1_touch.color;
-					_color.a = 0;
+					_color.a = _opacity2;
 					STORE_item1_touch.color = _color;	
 					//-----------------
 					item_code = 10000;
@@ -1234,12 +1237,14 @@ public class _GUI_SHOP : MonoBehaviour{
 				//------------------------	
 				if(item == 2 && !_buttonPressed){
 					//-----------------
+					float _opacity = 0.35f;
 					Color _color = STORE_item2_touch.color;
-					_color.a = 0.35f;
+					_color.a = _opacity;
 					STORE_item2_touch.color = _color;
 					yield return new WaitForSeconds (0.2f);			
+					int _opacity2 = 0;
 					_color = STORE_item2_touch.color;
-					_color.a = 0;
+					_color.a = _opacity2;
 					STORE_item2_touch.color = _color;	
 					//-----------------
 					item_code = 40000;
@@ -1247,12 +1252,14 @@ public class _GUI_SHOP : MonoBehaviour{
 				//------------------------	
 				if(item == 3 && !_buttonPressed){
 					//-----------------
+					float _opacity = 0.35f;
 					Color _color = STORE_item3_touch.color;
-					_color.a = 0.35f;
+					_color.a = _opacity;
 					STORE_item3_touch.color = _color;
 					yield return new WaitForSeconds (0.2f);			
+					int _opacity2 = 0;
 					_color = STORE_item3_touch.color;
-					_color.a = 0;
+					_color.a = _opacity2;
 					STORE_item3_touch.color = _color;	
 					//-----------------
 					item_code = 80000;
@@ -1260,12 +1267,14 @@ public class _GUI_SHOP : MonoBehaviour{
 				//------------------------	
 				if(item == 4 && !_buttonPressed){
 					//-----------------
+					float _opacity = 0.35f;
 					Color _color = STORE_item4_touch.color;
-					_color.a = 0.35f;
+					_color.a = _opacity;
 					STORE_item4_touch.color = _color;
 					yield return new WaitForSeconds (0.2f);			
+					int _opacity2 = 0;
 					_color = STORE_item4_touch.color;
-					_color.a = 0;
+					_color.a = _opacity2;
 					STORE_item4_touch.color = _color;	
 					//-----------------
 					item_code = 500000;
