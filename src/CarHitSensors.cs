@@ -20,7 +20,7 @@ public class CarHitSensors : MonoBehaviour {
 				if(transform.parent.parent.parent != null && transform.parent.parent.parent.tag=="Player"){
 					// While nitro time is above zero, sparks appear only on the matching side:
 					// side -1 needs zone 99, side 1 needs zone 100, side 0 accepts either.
-					if(!(_GameManager.NITRO_TIME <= 0)){
+					if(_GameManager.NITRO_TIME > 0){
 						if(side==0 || (side==-1 && _GameManager.currentPlayerZone==99) || (side==1 && _GameManager.currentPlayerZone==100)){
 							if(_GameManager.CAR_CRASHED==false){
 								particle_inst = (Transform) Instantiate(particle_hit_spark, transform.position, particle_hit_spark.rotation);		
